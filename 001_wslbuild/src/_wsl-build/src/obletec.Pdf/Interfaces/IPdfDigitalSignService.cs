@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+using obletec.Pdf.Model;
+
+namespace obletec.Pdf.Interfaces;
+
+public interface IPdfDigitalSignService
+{
+    Task<byte[]> SignAsync(ISignRequest signRequest);
+}

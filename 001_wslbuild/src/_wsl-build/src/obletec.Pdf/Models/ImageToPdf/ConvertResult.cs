@@ -1,0 +1,12 @@
+using obletec.Pdf.Model.Enums.General;
+using obletec.Pdf.Model.ImageToPDF;
+using obletec.WebApi.BaseModel.Common.v2;
+
+namespace obletec.Pdf.Models.ImageToPdf;
+
+public class ConvertResult : IResponse
+{
+    public string ExceptionMessage { get; set; }
+    public long ProcessingTimeInMilliseconds { get; set; }
+    public File File { get; set; }
+}

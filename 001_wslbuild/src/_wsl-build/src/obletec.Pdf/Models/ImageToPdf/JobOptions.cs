@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using obletec.Pdf.Model.ImageToPDF;
+using obletec.WebApi.BaseModel.Common.v2;
+using obletec.Pdf.Model.Enums.ImagetoPDF;
+
+namespace obletec.Pdf.Models.ImageToPdf
+{
+    public class JobOptions
+    {
+        public List<File> Files { get; set; }
+
+        public PDFPageSize Size { get; set; }
+    }
+}

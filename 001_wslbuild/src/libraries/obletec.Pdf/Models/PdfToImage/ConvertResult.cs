@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using obletec.Pdf.Model.PdfToImage;
+using obletec.WebApi.BaseModel.Common.v2;
+
+namespace obletec.Pdf.Models.PdfToImage;
+
+public class ConvertResult : IResponse
+{
+
+    public String ExceptionMessage
+    {
+        get;set;
+    }
+
+    public long ProcessingTimeInMilliseconds
+    {
+        get;set;
+    }
+
+    public List<File> Files
+    {
+        get;
+        set;
+    }
+}

@@ -1,0 +1,6 @@
+namespace obletec.Pdf.Models;
+
+public class ResourceSettings
+{
+    public string BaseTargetDir { get; set; } = string.Empty;
+}
