@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using pdfreactor;
 
 public class PDFreactor {
     private PDFreactorWebserviceService pdfReactorWebserviceService;

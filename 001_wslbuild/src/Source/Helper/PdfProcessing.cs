@@ -5,13 +5,11 @@ global using System.Threading.Tasks;
 global using System;
 global using obletec.Barcode;
 global using obletec.Barcode.Model;
-global using obletec.Pdf.Models.Create;
 global using obletec.Pdf.Interfaces;
 global using BitMiracle.Docotic.Pdf;
 global using obletec.Pdf.Models;
 global using static System.Convert;
 global using System.Globalization;
-global using obletec.Pdf.Models.Phrases;
 global using System.Security.Cryptography;
 global using obletec.Pdf.Models.Compress;
 global using obletec.Pdf.Model.Enums.Stationery;
@@ -19,18 +17,13 @@ global using obletec.Pdf.Helper;
 global using System.Text.RegularExpressions;
 global using System.Text;
 global using obletec.Pdf.Model;
-global using obletec.Pdf.Model.Pdf;
-global using obletec.Pdf.Model.Create;
-global using obletec.Pdf.Model.Create.Container;
 global using System.Threading;
-global using obletec.Pdf.Model.Enums.Create;
 global using System.Collections.Generic;
 global using System.Threading.Tasks;
 global using System.Diagnostics;
 global using System.Text;
 global using obletec.Pdf.Models.PdfToImage;
 global using obletec.Pdf.Interfaces;
-global using obletec.Pdf.Model.PdfToImage;
 global using PdfiumViewer;
 global using obletec.Pdf.Helper;
 global using obletec.WebApi.BaseModel.Common.v2;
@@ -38,9 +31,6 @@ global using obletec.Pdf.Model;
 global using Syncfusion.Pdf;
 global using Syncfusion.Pdf.Parsing;
 global using obletec.Pdf.Model.Merge;
-global using obletec.Pdf.Model.Mime;
-global using obletec.Pdf.Model.Pdf;
-global using obletec.Pdf.Model.Create;
 global using obletec.Pdf.Model.Enums.Merge;
 global using Microsoft.Extensions.Logging;
 global using Syncfusion.Drawing;
@@ -58,7 +48,7 @@ internal static class PdfProcessing
     {
         ValidatorOptions.Global.LanguageManager.Enabled = false;
         new DocumentSettingsValidator().ValidateAndThrow(documentSettings);
-        var pdfDocument = new Syncfusion.Pdf.PdfDocument(documentSettings.ConformanceLevel)
+        var pdfDocument = new Syncfusion.Pdf.PdfDocument((PdfConformanceLevel)documentSettings.ConformanceLevel)
         {
             DocumentInformation = { Title = documentSettings.Title }
         };

@@ -1,4 +1,3 @@
-using obletec.DevOps.Exceptions;
 using obletec.Pdf.Interfaces;
 using obletec.Pdf.Model.Enums.HtmlToPDF;
 using obletec.Pdf.Model.HtmlToPdf;
@@ -18,6 +17,16 @@ public class HtmlToPdfService : IHtmlToPdfService
     {
         _Logger = logger;
         Assembly.LoadFrom("PDFreactor.dll");
+    }
+
+    public async Task<byte[]> ConvertAsync(IHtmlToPdfRequest request)
+    {
+        return await Task.Run(() =>
+        {
+            var config = new Configuration { Document = Base64Decode(request.Html) };
+            SetPageSize(request.PageSize, config);
+            return new PDFreactor().Convert(config).Document;
+        }).ConfigureAwait(false);
     }
 
     private static string Base64Decode(string base64EncodedData)

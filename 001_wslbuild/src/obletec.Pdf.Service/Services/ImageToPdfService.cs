@@ -1,4 +1,3 @@
-using obletec.DevOps.Exceptions;
 using obletec.Pdf.Interfaces;
 using obletec.Pdf.Model.Enums.ImagetoPDF;
 using obletec.Pdf.Models.ImageToPdf;
@@ -11,6 +10,11 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading.Tasks;
+using ConvertResult = obletec.Pdf.Models.ImageToPdf.ConvertResult;
+using JobOptions = obletec.Pdf.Models.ImageToPdf.JobOptions;
+using PDFtoImageJobOptions = obletec.Pdf.Models.ImageToPdf.JobOptions;
+using PdfDocument = Syncfusion.Pdf.PdfDocument;
+using PdfPage = Syncfusion.Pdf.PdfPage;
 
 namespace obletec.Pdf.Services;
 

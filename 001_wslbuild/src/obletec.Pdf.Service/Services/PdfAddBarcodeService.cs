@@ -1,7 +1,6 @@
 using obletec.Barcode;
 using obletec.Barcode.Model;
 using obletec.Barcode.Model.Enums;
-using obletec.DevOps.Exceptions;
 using obletec.Pdf.Interfaces;
 using obletec.Pdf.Model.AddBarcode;
 using obletec.Pdf.Model.Enums.AddBarcode;
@@ -14,6 +13,7 @@ using Syncfusion.Pdf.Parsing;
 using System;
 using System.IO;
 using System.Threading.Tasks;
+using Encoder = obletec.Barcode.Encoder;
 
 namespace obletec.Pdf.Services;
 

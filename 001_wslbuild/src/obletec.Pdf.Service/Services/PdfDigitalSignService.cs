@@ -1,6 +1,5 @@
 using obletec.Pdf.Interfaces;
 using obletec.Pdf.Model;
-using obletec.Pdf.Model.Sign;
 using Microsoft.Extensions.Logging;
 using Syncfusion.Pdf;
 using Syncfusion.Pdf.Parsing;
@@ -8,6 +7,7 @@ using Syncfusion.Pdf.Security;
 using System;
 using System.IO;
 using System.Threading.Tasks;
+using PdfCertificate = Syncfusion.Pdf.Security.PdfCertificate;
 
 namespace obletec.Pdf.Services;
 

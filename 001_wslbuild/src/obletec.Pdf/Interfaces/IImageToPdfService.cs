@@ -1,5 +1,7 @@
 using System.Threading.Tasks;
 using obletec.Pdf.Models.ImageToPdf;
+using ConvertResult = obletec.Pdf.Models.ImageToPdf.ConvertResult;
+using JobOptions = obletec.Pdf.Models.ImageToPdf.JobOptions;
 
 namespace obletec.Pdf.Interfaces;
 

@@ -23,6 +23,8 @@ using System.Xml.Schema;
 using System.Xml.XPath;
 using BdResourceExtractor = obletec.Pdf.Model.ResourceExtractor;
 using Version = obletec.Pdf.Model.Enums.Zugferd.Version;
+using PdfDocument = Syncfusion.Pdf.PdfDocument;
+using File = System.IO.File;
 
 namespace obletec.Pdf.Services;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using obletec.Pdf.Model.PdfToImage;
 using obletec.WebApi.BaseModel.Common.v2;
+using File = obletec.WebApi.BaseModel.Common.v2.File;
 
 namespace obletec.Pdf.Models.PdfToImage;
 

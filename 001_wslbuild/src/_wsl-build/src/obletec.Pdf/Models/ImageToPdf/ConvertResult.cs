@@ -1,6 +1,6 @@
 using obletec.Pdf.Model.Enums.General;
-using obletec.Pdf.Model.ImageToPDF;
 using obletec.WebApi.BaseModel.Common.v2;
+using File = obletec.WebApi.BaseModel.Common.v2.File;
 
 namespace obletec.Pdf.Models.ImageToPdf;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using obletec.Pdf.Model.ImageToPDF;
 using obletec.WebApi.BaseModel.Common.v2;
+using File = obletec.WebApi.BaseModel.Common.v2.File;
 using obletec.Pdf.Model.Enums.ImagetoPDF;
 
 namespace obletec.Pdf.Models.ImageToPdf

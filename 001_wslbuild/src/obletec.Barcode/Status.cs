@@ -1,0 +1,7 @@
+namespace obletec.Barcode.Model.Enums;
+
+public enum Status
+{
+    Successful,
+    Failed,
+}

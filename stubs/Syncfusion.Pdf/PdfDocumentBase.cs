@@ -1,0 +1,196 @@
+// Stand-in for Syncfusion.Pdf: only the members this project calls, on PDFsharp.
+using PdfSharp.Drawing;
+using PdfSharp.Fonts;
+using PdfSharp.Pdf.IO;
+using Syncfusion.Pdf.Graphics;
+using Syncfusion.Pdf.Interactive;
+using Syncfusion.Pdf.Security;
+using SharpDocument = PdfSharp.Pdf.PdfDocument;
+
+namespace Syncfusion.Pdf
+{
+    public abstract class PdfDocumentBase : IDisposable
+    {
+        internal const string NoticeText = "Created with the Syncfusion stand-in, without a licence.";
+        private const string _NoticeKey = "/StandInNotice";
+
+        internal SharpDocument Document;
+        internal readonly List<PdfPageBase> PageObjects = [];
+        internal readonly List<PdfGraphics> OpenGraphics = [];
+        internal PdfSignature Signature;
+
+        static PdfDocumentBase()
+        {
+            GlobalFontSettings.FontResolver ??= new StandInFontResolver();
+        }
+
+        public PdfDocumentInformation DocumentInformation { get; } = new();
+        public bool EnableMemoryOptimization { get; set; }
+        public PdfAttachmentCollection Attachments { get; protected set; } = new();
+
+        internal int IndexOf(PdfPageBase page) => PageObjects.IndexOf(page);
+
+        internal void Flush()
+        {
+            foreach (var graphics in OpenGraphics.ToList())
+            {
+                graphics.Flush();
+            }
+            OpenGraphics.Clear();
+        }
+
+        /// <summary>The document as it stands now, for importing its pages or drawing them as templates.</summary>
+        internal byte[] GetBytes()
+        {
+            Flush();
+            using var ms = new MemoryStream();
+            Document.Save(ms, false);
+            return ms.ToArray();
+        }
+
+        public void Save(Stream stream)
+        {
+            Flush();
+            DocumentInformation.WriteTo(Document);
+            AddNotice();
+            OnSaving();
+            Signature?.Apply(this);
+            Document.Save(stream, false);
+        }
+
+        internal virtual void OnSaving()
+        {
+            if (Attachments.Count > 0)
+            {
+                throw new NotSupportedException("Attachments are not written by the stand-in yet.");
+            }
+        }
+
+        private void AddNotice()
+        {
+            if (Document.PageCount == 0 || Document.Pages[0].Elements.ContainsKey(_NoticeKey))
+            {
+                return;
+            }
+
+            var firstPage = Document.Pages[0];
+            using (var gfx = XGraphics.FromPdfPage(firstPage, XGraphicsPdfPageOptions.Append))
+            {
+                gfx.DrawString(NoticeText, new XFont(StandInFontResolver.FamilyName, 6), XBrushes.Red, 2, 8);
+            }
+            firstPage.Elements[_NoticeKey] = new PdfSharp.Pdf.PdfBoolean(true);
+        }
+
+        public bool Close(bool completely)
+        {
+            Dispose();
+            return true;
+        }
+
+        public void Dispose()
+        {
+            Flush();
+            Document?.Dispose();
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    public class PdfDocument : PdfDocumentBase
+    {
+        public PdfDocument() : this(PdfConformanceLevel.None)
+        {
+        }
+
+        public PdfDocument(PdfConformanceLevel conformanceLevel)
+        {
+            Document = new SharpDocument();
+            Conformance = conformanceLevel;
+            Pages = new PdfPageCollection(this);
+            Sections = new PdfSectionCollection(this);
+        }
+
+        public PdfConformanceLevel Conformance { get; }
+        public PdfPageSettings PageSettings { get; } = new();
+        public PdfPageCollection Pages { get; }
+        public PdfSectionCollection Sections { get; }
+        public int PageCount => Pages.Count;
+        public ZugferdVersion ZugferdVersion { get; set; }
+        public ZugferdConformanceLevel ZugferdConformanceLevel { get; set; }
+
+        public void ImportPage(Parsing.PdfLoadedDocument loadedDocument, PdfPageBase page)
+        {
+            var index = loadedDocument.IndexOf(page);
+            ImportPageRange(loadedDocument, index, index);
+        }
+
+        public void ImportPageRange(Parsing.PdfLoadedDocument loadedDocument, int startIndex, int endIndex)
+        {
+            using var source = PdfReader.Open(new MemoryStream(loadedDocument.GetBytes()), PdfDocumentOpenMode.Import);
+            for (var i = startIndex; i <= endIndex; i++)
+            {
+                PageObjects.Add(new PdfPage(this, Document.AddPage(source.Pages[i]), new PdfMargins()));
+            }
+        }
+    }
+
+    public class PdfDocumentInformation
+    {
+        public string Title { get; set; }
+        public string Creator { get; set; }
+        public string Producer { get; set; }
+        public Xmp.XmpMetadata XmpMetadata { get; } = new();
+
+        internal void WriteTo(SharpDocument document)
+        {
+            if (Title != null) document.Info.Title = Title;
+            if (Creator != null) document.Info.Creator = Creator;
+            if (Producer != null) document.Info.Elements.SetString("/Producer", Producer);
+        }
+    }
+
+    public enum PdfConformanceLevel
+    {
+        None = 0,
+        Pdf_A3B = 8,
+    }
+
+    public enum ZugferdVersion
+    {
+        ZugferdVersion1_0,
+        ZugferdVersion2_0,
+        ZugferdVersion3_0,
+    }
+
+    public enum ZugferdConformanceLevel
+    {
+        None,
+        Minimum,
+        Basic,
+        Comfort,
+        Extended,
+        EN16931,
+        BasicWL,
+    }
+}
+
+namespace Syncfusion.Pdf.Xmp
+{
+    public class XmpMetadata
+    {
+        public BasicSchema BasicSchema { get; } = new();
+        public PDFSchema PDFSchema { get; } = new();
+    }
+
+    public class BasicSchema
+    {
+        public string CreatorTool { get; set; }
+        public DateTime CreateDate { get; set; }
+        public DateTime MetadataDate { get; set; }
+        public DateTime ModifyDate { get; set; }
+    }
+
+    public class PDFSchema
+    {
+        public string Producer { get; set; }
+    }
+}
