@@ -11,7 +11,7 @@ namespace Syncfusion.Pdf
     public abstract class PdfPageBase
     {
         internal readonly PdfDocumentBase Owner;
-        internal readonly SharpPage Page;
+        internal SharpPage Page;
         internal readonly PdfMargins Margins;
         private PdfGraphics _Graphics;
 

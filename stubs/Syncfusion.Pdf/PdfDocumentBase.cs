@@ -39,13 +39,23 @@ namespace Syncfusion.Pdf
             OpenGraphics.Clear();
         }
 
-        /// <summary>The document as it stands now, for importing its pages or drawing them as templates.</summary>
+        /// <summary>
+        /// The document as it stands now, for importing its pages or drawing them as templates. PDFsharp saves a
+        /// document only once, so the document is opened again from the bytes and the pages are bound to it.
+        /// </summary>
         internal byte[] GetBytes()
         {
             Flush();
             using var ms = new MemoryStream();
             Document.Save(ms, false);
-            return ms.ToArray();
+            var bytes = ms.ToArray();
+            Document.Dispose();
+            Document = PdfReader.Open(new MemoryStream(bytes), PdfDocumentOpenMode.Modify);
+            for (var i = 0; i < PageObjects.Count; i++)
+            {
+                PageObjects[i].Page = Document.Pages[i];
+            }
+            return bytes;
         }
 
         public void Save(Stream stream)
