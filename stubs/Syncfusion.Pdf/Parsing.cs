@@ -1,11 +1,13 @@
 // Stand-in for Syncfusion.Pdf.Parsing, .Security and .Interactive: only the members this project calls, on PDFsharp.
 using System.Collections;
 using System.Security.Cryptography.X509Certificates;
+using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using PdfSharp.Pdf.Signatures;
 using Syncfusion.Pdf.Graphics;
 using Syncfusion.Pdf.Interactive;
 using Syncfusion.Pdf.Security;
+using SharpDocument = PdfSharp.Pdf.PdfDocument;
 
 namespace Syncfusion.Pdf.Parsing
 {
@@ -28,11 +30,12 @@ namespace Syncfusion.Pdf.Parsing
             }
             Pages = new PdfPageCollection(this);
             Security = new PdfSecurity();
+            Conformance = Metadata.ReadConformance(Document);
+            Attachments = PdfAttachmentCollection.ReadFrom(Document);
         }
 
         public PdfPageCollection Pages { get; }
         public PdfSecurity Security { get; }
-        public PdfConformanceLevel Conformance => PdfConformanceLevel.None;
 
         public void ConvertToPDFA(PdfConformanceLevel conformanceLevel)
         {
@@ -71,7 +74,32 @@ namespace Syncfusion.Pdf.Security
                 return;
             }
 
-            throw new NotSupportedException("Encryption is not done by the stand-in yet.");
+            var settings = document.SecuritySettings;
+            settings.UserPassword = UserPassword ?? "";
+            settings.OwnerPassword = OwnerPassword ?? "";
+            if (Algorithm == PdfEncryptionAlgorithm.AES)
+            {
+                document.SecurityHandler.SetEncryptionToV4UsingAES(true);
+            }
+            else if (KeySize == PdfEncryptionKeySize.Key128Bit)
+            {
+                document.SecurityHandler.SetEncryptionToV2With128Bits();
+            }
+            else
+            {
+                document.SecurityHandler.SetEncryptionToV1();
+            }
+
+            if (!string.IsNullOrEmpty(OwnerPassword))
+            {
+                settings.PermitPrint = Permissions.HasFlag(PdfPermissionsFlags.Print);
+                settings.PermitModifyDocument = Permissions.HasFlag(PdfPermissionsFlags.EditContent);
+                settings.PermitExtractContent = Permissions.HasFlag(PdfPermissionsFlags.CopyContent);
+                settings.PermitAnnotations = Permissions.HasFlag(PdfPermissionsFlags.EditAnnotations);
+                settings.PermitFormsFill = Permissions.HasFlag(PdfPermissionsFlags.FillFields);
+                settings.PermitAssembleDocument = Permissions.HasFlag(PdfPermissionsFlags.AssembleDocument);
+                settings.PermitFullQualityPrint = Permissions.HasFlag(PdfPermissionsFlags.FullQualityPrint);
+            }
         }
     }
 
@@ -103,21 +131,41 @@ namespace Syncfusion.Pdf.Security
 
     public class PdfCertificate
     {
+        /// <summary>Reads a PKCS#12 (PFX) certificate with its private key; a wrong password is a CryptographicException.</summary>
         public PdfCertificate(Stream pfx, string password)
         {
-            throw new NotSupportedException("Certificates are not read by the stand-in yet.");
+            using var bytes = new MemoryStream();
+            pfx.CopyTo(bytes);
+            Certificate = X509CertificateLoader.LoadPkcs12(bytes.ToArray(), password, X509KeyStorageFlags.Exportable);
         }
+
+        internal X509Certificate2 Certificate { get; }
     }
 
+    /// <summary>An invisible signature on the page; the document is signed when it is saved.</summary>
     public class PdfSignature
     {
+        private readonly PdfPageBase _Page;
+        private readonly PdfCertificate _Certificate;
+        private readonly string _SignatureName;
+
         public PdfSignature(PdfDocumentBase document, PdfPageBase page, PdfCertificate certificate, string signatureName)
         {
-            throw new NotSupportedException("Signatures are not made by the stand-in yet.");
+            _Page = page;
+            _Certificate = certificate;
+            _SignatureName = signatureName;
+            document.Signature = this;
         }
 
         internal void Apply(PdfDocumentBase document)
         {
+            var signer = new PdfSharpDefaultSigner(_Certificate.Certificate, PdfMessageDigestType.SHA256, null);
+            DigitalSignatureHandler.ForDocument(document.Document, signer, new DigitalSignatureOptions
+            {
+                PageIndex = document.IndexOf(_Page),
+                Reason = _SignatureName,
+                AppName = document.Document.Info.Creator,
+            });
         }
     }
 }
@@ -160,5 +208,108 @@ namespace Syncfusion.Pdf.Interactive
         public IEnumerator<PdfAttachment> GetEnumerator() => _Attachments.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        /// <summary>Embeds the attachments: the catalog's EmbeddedFiles name tree and associated files (AF).</summary>
+        internal void WriteTo(SharpDocument document)
+        {
+            if (Count == 0)
+            {
+                return;
+            }
+
+            var names = new PdfArray(document);
+            var associatedFiles = new PdfArray(document);
+            foreach (var attachment in _Attachments.OrderBy(a => a.FileName, StringComparer.Ordinal))
+            {
+                var parameters = new PdfDictionary(document);
+                parameters.Elements.SetInteger("/Size", attachment.Data.Length);
+                if (attachment.ModificationDate != default)
+                {
+                    parameters.Elements.SetDateTime("/ModDate", attachment.ModificationDate);
+                }
+
+                var file = new PdfDictionary(document);
+                file.Elements.SetName("/Type", "/EmbeddedFile");
+                if (!string.IsNullOrEmpty(attachment.MimeType))
+                {
+                    file.Elements.SetName("/Subtype", "/" + attachment.MimeType);
+                }
+                file.Elements["/Params"] = parameters;
+                file.CreateStream(attachment.Data);
+                document.Internals.AddObject(file);
+
+                var embedded = new PdfDictionary(document);
+                embedded.Elements.SetReference("/F", file);
+                embedded.Elements.SetReference("/UF", file);
+
+                var spec = new PdfDictionary(document);
+                spec.Elements.SetName("/Type", "/Filespec");
+                spec.Elements.SetString("/F", attachment.FileName);
+                spec.Elements["/UF"] = new PdfString(attachment.FileName, PdfStringEncoding.Unicode);
+                if (attachment.Description != null)
+                {
+                    spec.Elements["/Desc"] = new PdfString(attachment.Description, PdfStringEncoding.Unicode);
+                }
+                spec.Elements.SetName("/AFRelationship", "/" + attachment.Relationship);
+                spec.Elements["/EF"] = embedded;
+                document.Internals.AddObject(spec);
+
+                names.Elements.Add(new PdfString(attachment.FileName, PdfStringEncoding.Unicode));
+                names.Elements.Add(spec.Reference);
+                associatedFiles.Elements.Add(spec.Reference);
+            }
+
+            var catalog = document.Internals.Catalog;
+            var nameDictionary = catalog.Elements.GetDictionary("/Names") ?? new PdfDictionary(document);
+            var tree = new PdfDictionary(document);
+            tree.Elements["/Names"] = names;
+            nameDictionary.Elements["/EmbeddedFiles"] = tree;
+            catalog.Elements["/Names"] = nameDictionary;
+            catalog.Elements["/AF"] = associatedFiles;
+        }
+
+        /// <summary>The files embedded in the catalog's EmbeddedFiles name tree; none gives an empty collection.</summary>
+        internal static PdfAttachmentCollection ReadFrom(SharpDocument document)
+        {
+            var collection = new PdfAttachmentCollection();
+            var tree = document.Internals.Catalog.Elements.GetDictionary("/Names")?.Elements.GetDictionary("/EmbeddedFiles");
+            if (tree != null)
+            {
+                collection.ReadNode(tree);
+            }
+            return collection;
+        }
+
+        private void ReadNode(PdfDictionary node)
+        {
+            var kids = node.Elements.GetArray("/Kids");
+            for (var i = 0; kids != null && i < kids.Elements.Count; i++)
+            {
+                ReadNode(kids.Elements.GetDictionary(i));
+            }
+
+            var names = node.Elements.GetArray("/Names");
+            for (var i = 1; names != null && i < names.Elements.Count; i += 2)
+            {
+                var spec = names.Elements.GetDictionary(i);
+                var embedded = spec?.Elements.GetDictionary("/EF");
+                var file = embedded?.Elements.GetDictionary("/UF") ?? embedded?.Elements.GetDictionary("/F");
+                if (file?.Stream == null)
+                {
+                    continue;
+                }
+
+                var fileName = spec.Elements.GetString("/UF");
+                var subtype = file.Elements.GetName("/Subtype");
+                _ = Enum.TryParse(spec.Elements.GetName("/AFRelationship").TrimStart('/'), out PdfAttachmentRelationship relationship);
+                Add(new PdfAttachment(fileName.Length > 0 ? fileName : spec.Elements.GetString("/F"), file.Stream.UnfilteredValue)
+                {
+                    Description = spec.Elements.ContainsKey("/Desc") ? spec.Elements.GetString("/Desc") : null,
+                    MimeType = subtype.Length > 1 ? subtype[1..] : null,
+                    Relationship = spec.Elements.ContainsKey("/AFRelationship") ? relationship : PdfAttachmentRelationship.Unspecified,
+                    ModificationDate = file.Elements.GetDictionary("/Params")?.Elements.GetDateTime("/ModDate", default) ?? default,
+                });
+            }
+        }
     }
 }

@@ -58,6 +58,8 @@ namespace Syncfusion.Pdf
             return bytes;
         }
 
+        public PdfConformanceLevel Conformance { get; protected set; }
+
         public void Save(Stream stream)
         {
             Flush();
@@ -65,15 +67,14 @@ namespace Syncfusion.Pdf
             AddNotice();
             OnSaving();
             Signature?.Apply(this);
-            Document.Save(stream, false);
+            using var output = new SavedDocumentStream(Metadata.CreateXmp(this));
+            Document.Save(output, false);
+            output.Patch();
+            output.WriteTo(stream);
         }
 
         internal virtual void OnSaving()
         {
-            if (Attachments.Count > 0)
-            {
-                throw new NotSupportedException("Attachments are not written by the stand-in yet.");
-            }
         }
 
         private void AddNotice()
@@ -115,17 +116,22 @@ namespace Syncfusion.Pdf
         {
             Document = new SharpDocument();
             Conformance = conformanceLevel;
+            if (conformanceLevel != PdfConformanceLevel.None)
+            {
+                Document.SetPdfA();
+            }
             Pages = new PdfPageCollection(this);
             Sections = new PdfSectionCollection(this);
         }
 
-        public PdfConformanceLevel Conformance { get; }
         public PdfPageSettings PageSettings { get; } = new();
         public PdfPageCollection Pages { get; }
         public PdfSectionCollection Sections { get; }
         public int PageCount => Pages.Count;
         public ZugferdVersion ZugferdVersion { get; set; }
         public ZugferdConformanceLevel ZugferdConformanceLevel { get; set; }
+
+        internal override void OnSaving() => Attachments.WriteTo(Document);
 
         public void ImportPage(Parsing.PdfLoadedDocument loadedDocument, PdfPageBase page)
         {
@@ -150,11 +156,20 @@ namespace Syncfusion.Pdf
         public string Producer { get; set; }
         public Xmp.XmpMetadata XmpMetadata { get; } = new();
 
+        /// <summary>Writes the information dictionary; the XMP creator tool and dates win over the plain values.</summary>
         internal void WriteTo(SharpDocument document)
         {
+            var basic = XmpMetadata.BasicSchema;
             if (Title != null) document.Info.Title = Title;
-            if (Creator != null) document.Info.Creator = Creator;
-            if (Producer != null) document.Info.Elements.SetString("/Producer", Producer);
+            if ((basic.CreatorTool ?? Creator) != null) document.Info.Creator = basic.CreatorTool ?? Creator;
+            if ((XmpMetadata.PDFSchema.Producer ?? Producer) != null) document.Info.Elements.SetString("/Producer", XmpMetadata.PDFSchema.Producer ?? Producer);
+            if (basic.CreateDate != default) document.Info.CreationDate = basic.CreateDate;
+            if (basic.ModifyDate != default) document.Info.ModificationDate = basic.ModifyDate;
+            if (string.IsNullOrEmpty(document.Info.Keywords))
+            {
+                // Room in PDFsharp's own XMP packet for the stand-in's; SavedDocumentStream blanks it out again.
+                document.Info.Keywords = new string(' ', SavedDocumentStream.XmpRoom);
+            }
         }
     }
 

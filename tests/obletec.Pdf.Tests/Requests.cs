@@ -14,7 +14,7 @@ namespace obletec.Pdf.Tests;
 
 // The request types a caller of the library implements, as the tests use them.
 
-internal record DocumentSettings : IDocumentSettings
+public record DocumentSettings : IDocumentSettings
 {
     public ConformanceLevel ConformanceLevel { get; init; }
     public bool Compress { get; init; }
@@ -47,3 +47,14 @@ internal record AddImageRequest(byte[] PDFFile, int PageNumber, IImageSettings I
 internal record ImageSettings(byte[] Image, System.Drawing.PointF Location, System.Drawing.SizeF Size, float RotationAngle) : IImageSettings;
 
 internal record AddBarcodeRequest(byte[] PDFFile, BarcodeEncodeOptions BarcodeEncodeOptions, Model.Enums.AddBarcode.Type Type, BarcodePosition BarcodePosition, int RotationAngle = 0) : IAddBarcodeRequest;
+
+internal record SigningOptions(byte[] Data, string Password) : IDigitalSignOptions;
+
+internal record BrandingOptions(string CreatorTool, string Producer) : IBrandingOptions;
+
+internal record SecurityOptions(Model.Enums.Security.ProtectionMode Mode, string UserPassword, string OwnerPassword,
+    Syncfusion.Pdf.Security.PdfPermissionsFlags Permissions) : ISecurityOptions;
+
+internal record Attachment(string FileName, byte[] Data, string Description, DateTime ModificationDate) : IAttachment;
+
+internal record SignRequest(byte[] BasePdf, IDigitalSignOptions SigningOptions, IBrandingOptions BrandingOptions) : ISignRequest;
