@@ -1,7 +1,6 @@
 // Stand-in for Syncfusion.Pdf pages, graphics and units: only the members this project calls, on PDFsharp.
 using System.Collections;
 using PdfSharp.Drawing;
-using PdfSharp.Fonts;
 using Syncfusion.Drawing;
 using Syncfusion.Pdf.Graphics;
 using SharpPage = PdfSharp.Pdf.PdfPage;
@@ -169,20 +168,6 @@ namespace Syncfusion.Pdf
         public static readonly SizeF ArchC = new(1296, 1728);
         public static readonly SizeF ArchD = new(1728, 2592);
         public static readonly SizeF ArchE = new(2592, 3456);
-    }
-
-    /// <summary>Resolves every font the stand-in draws with to a TrueType font of this machine (DejaVu Sans where present).</summary>
-    internal sealed class StandInFontResolver : IFontResolver
-    {
-        internal const string FamilyName = "StandInSans";
-        private static readonly Lazy<byte[]> _Font = new(() => File.ReadAllBytes(
-            Directory.EnumerateFiles("/usr/share/fonts", "*.ttf", SearchOption.AllDirectories)
-                .OrderBy(f => Path.GetFileName(f) != "DejaVuSans.ttf").FirstOrDefault()
-            ?? throw new FileNotFoundException("No TrueType font under /usr/share/fonts (install fonts-dejavu-core).")));
-
-        public FontResolverInfo ResolveTypeface(string familyName, bool bold, bool italic) => new(FamilyName);
-
-        public byte[] GetFont(string faceName) => _Font.Value;
     }
 }
 

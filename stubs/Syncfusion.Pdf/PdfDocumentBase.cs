@@ -1,6 +1,4 @@
 // Stand-in for Syncfusion.Pdf: only the members this project calls, on PDFsharp.
-using PdfSharp.Drawing;
-using PdfSharp.Fonts;
 using PdfSharp.Pdf.IO;
 using Syncfusion.Pdf.Graphics;
 using Syncfusion.Pdf.Interactive;
@@ -11,18 +9,10 @@ namespace Syncfusion.Pdf
 {
     public abstract class PdfDocumentBase : IDisposable
     {
-        internal const string NoticeText = "Created with the Syncfusion stand-in, without a licence.";
-        private const string _NoticeKey = "/StandInNotice";
-
         internal SharpDocument Document;
         internal readonly List<PdfPageBase> PageObjects = [];
         internal readonly List<PdfGraphics> OpenGraphics = [];
         internal PdfSignature Signature;
-
-        static PdfDocumentBase()
-        {
-            GlobalFontSettings.FontResolver ??= new StandInFontResolver();
-        }
 
         public PdfDocumentInformation DocumentInformation { get; } = new();
         public bool EnableMemoryOptimization { get; set; }
@@ -64,32 +54,13 @@ namespace Syncfusion.Pdf
         {
             Flush();
             DocumentInformation.WriteTo(Document);
-            AddNotice();
             OnSaving();
             Signature?.Apply(this);
-            using var output = new SavedDocumentStream(Metadata.CreateXmp(this));
-            Document.Save(output, false);
-            output.Patch();
-            output.WriteTo(stream);
+            StandIn.UnlicensedSave.Save(Document, stream, Metadata.CreateXmp(this));
         }
 
         internal virtual void OnSaving()
         {
-        }
-
-        private void AddNotice()
-        {
-            if (Document.PageCount == 0 || Document.Pages[0].Elements.ContainsKey(_NoticeKey))
-            {
-                return;
-            }
-
-            var firstPage = Document.Pages[0];
-            using (var gfx = XGraphics.FromPdfPage(firstPage, XGraphicsPdfPageOptions.Append))
-            {
-                gfx.DrawString(NoticeText, new XFont(StandInFontResolver.FamilyName, 6), XBrushes.Red, 2, 8);
-            }
-            firstPage.Elements[_NoticeKey] = new PdfSharp.Pdf.PdfBoolean(true);
         }
 
         public bool Close(bool completely)
@@ -165,11 +136,6 @@ namespace Syncfusion.Pdf
             if ((XmpMetadata.PDFSchema.Producer ?? Producer) != null) document.Info.Elements.SetString("/Producer", XmpMetadata.PDFSchema.Producer ?? Producer);
             if (basic.CreateDate != default) document.Info.CreationDate = basic.CreateDate;
             if (basic.ModifyDate != default) document.Info.ModificationDate = basic.ModifyDate;
-            if (string.IsNullOrEmpty(document.Info.Keywords))
-            {
-                // Room in PDFsharp's own XMP packet for the stand-in's; SavedDocumentStream blanks it out again.
-                document.Info.Keywords = new string(' ', SavedDocumentStream.XmpRoom);
-            }
         }
     }
 
