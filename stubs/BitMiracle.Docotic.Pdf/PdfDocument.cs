@@ -265,7 +265,9 @@ namespace BitMiracle.Docotic.Pdf
             {
                 _Document.Options.CompressContentStreams = true;
                 _Document.Options.FlateEncodeMode = PdfFlateEncodeMode.BestCompression;
-                foreach (var dictionary in Dictionaries.Where(d => d.Stream != null && !d.Stream.IsFiltered()))
+                // Page content is compressed as PDFsharp writes it; every other stream is compressed here.
+                var contents = _Document.Pages.Cast<SharpPage>().SelectMany(p => p.Contents.Elements.OfType<PdfReference>()).Select(r => r.Value).ToHashSet();
+                foreach (var dictionary in Dictionaries.Where(d => d.Stream != null && !d.Stream.IsFiltered() && !contents.Contains(d)))
                 {
                     dictionary.Stream.Zip();
                 }
