@@ -199,17 +199,8 @@ namespace BitMiracle.Docotic.Pdf
             }
         }
 
-        private static IEnumerable<string> ContentNames(SharpPage page)
-        {
-            var content = Encoding.Latin1.GetString(page.Contents.Elements.OfType<PdfReference>()
-                .SelectMany(r => ((PdfDictionary)r.Value).Stream?.UnfilteredValue ?? []).ToArray());
-            var single = page.Elements.GetDictionary("/Contents")?.Stream?.UnfilteredValue;
-            if (single != null)
-            {
-                content += Encoding.Latin1.GetString(single);
-            }
-            return Regex.Matches(content, @"/[^\s/\[\]()<>{}%]+").Select(m => m.Value);
-        }
+        private static IEnumerable<string> ContentNames(SharpPage page) =>
+            Regex.Matches(Encoding.Latin1.GetString(StandIn.ContentText.PageContent(page)), @"/[^\s/\[\]()<>{}%]+").Select(m => m.Value);
 
         /// <summary>Blanks the outlines of the glyphs no text shows, in embedded TrueType fonts addressed by glyph id (Identity-H).</summary>
         public void RemoveUnusedFontGlyphs()
@@ -218,9 +209,7 @@ namespace BitMiracle.Docotic.Pdf
             foreach (var page in _Document.Pages)
             {
                 var fonts = page.Elements.GetDictionary("/Resources")?.Elements.GetDictionary("/Font");
-                var content = page.Contents.Elements.OfType<PdfReference>().SelectMany(r => ((PdfDictionary)r.Value).Stream?.UnfilteredValue ?? [])
-                    .Concat(page.Elements.GetDictionary("/Contents")?.Stream?.UnfilteredValue ?? []).ToArray();
-                foreach (var (fontName, codes) in ContentText.ShownStrings(content))
+                foreach (var (fontName, codes) in StandIn.ContentText.ShownStrings(StandIn.ContentText.PageContent(page)))
                 {
                     var font = fonts?.Elements.GetDictionary(fontName);
                     if (font?.Elements.GetName("/Encoding") != "/Identity-H")
@@ -241,7 +230,7 @@ namespace BitMiracle.Docotic.Pdf
                 var fontFile = descendant?.Elements.GetDictionary("/FontDescriptor")?.Elements.GetDictionary("/FontFile2");
                 if (fontFile?.Stream != null && descendant.Elements.GetName("/CIDToGIDMap") is "" or "/Identity")
                 {
-                    var subset = TrueTypeGlyphs.KeepOnly(fontFile.Stream.UnfilteredValue, glyphs);
+                    var subset = StandIn.TrueTypeGlyphs.KeepOnly(fontFile.Stream.UnfilteredValue, glyphs);
                     fontFile.Elements.Remove("/Filter");
                     fontFile.Elements.Remove("/DecodeParms");
                     fontFile.Stream.Value = subset;

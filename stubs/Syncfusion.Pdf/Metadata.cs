@@ -66,6 +66,32 @@ namespace Syncfusion.Pdf
             return "<?xpacket begin=\"\uFEFF\" id=\"W5M0MpCehiHzreSzNTczkc9d\"?>\n" + xmpmeta + "\n";
         }
 
+        /// <summary>A PDF/A document's output intent: sRGB, with the ICC profile that PDFsharp ships.</summary>
+        internal static void AddOutputIntent(PdfDocumentBase document)
+        {
+            var catalog = document.Document.Internals.Catalog;
+            if (document.Conformance == PdfConformanceLevel.None || catalog.Elements.ContainsKey("/OutputIntents"))
+            {
+                return;
+            }
+
+            using var icc = typeof(PdfSharp.Pdf.PdfDocument).Assembly.GetManifestResourceStream("PdfSharp.Resources.sRGB2014.icc")!;
+            using var profileData = new MemoryStream();
+            icc.CopyTo(profileData);
+            var profile = new PdfSharp.Pdf.PdfDictionary(document.Document);
+            profile.CreateStream(profileData.ToArray());
+            profile.Elements.SetInteger("/N", 3);
+            profile.Stream.Zip();
+            document.Document.Internals.AddObject(profile);
+
+            var intent = new PdfSharp.Pdf.PdfDictionary(document.Document);
+            intent.Elements.SetName("/Type", "/OutputIntent");
+            intent.Elements.SetName("/S", "/GTS_PDFA1");
+            intent.Elements.SetString("/OutputConditionIdentifier", "sRGB");
+            intent.Elements.SetReference("/DestOutputProfile", profile);
+            catalog.Elements["/OutputIntents"] = new PdfSharp.Pdf.PdfArray(document.Document, intent);
+        }
+
         /// <summary>PDF/A-3B when the document's XMP identifies it so.</summary>
         internal static PdfConformanceLevel ReadConformance(PdfSharp.Pdf.PdfDocument document)
         {

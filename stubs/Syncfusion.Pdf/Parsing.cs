@@ -1,6 +1,7 @@
 // Stand-in for Syncfusion.Pdf.Parsing, .Security and .Interactive: only the members this project calls, on PDFsharp.
 using System.Collections;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using PdfSharp.Pdf.Signatures;
@@ -37,9 +38,91 @@ namespace Syncfusion.Pdf.Parsing
         public PdfPageCollection Pages { get; }
         public PdfSecurity Security { get; }
 
+        /// <summary>
+        /// Declares the conformance level. Each font of the pages that is not embedded raises SubstituteFont, and the
+        /// TrueType program the handler gives is embedded, cut down to the glyphs the pages show.
+        /// </summary>
         public void ConvertToPDFA(PdfConformanceLevel conformanceLevel)
         {
-            throw new NotSupportedException("PDF/A conversion is not done by the stand-in yet.");
+            var shown = new Dictionary<PdfDictionary, HashSet<byte>>(ReferenceEqualityComparer.Instance);
+            foreach (var page in Document.Pages)
+            {
+                var fonts = page.Elements.GetDictionary("/Resources")?.Elements.GetDictionary("/Font");
+                foreach (var name in fonts?.Elements.Keys ?? [])
+                {
+                    var font = fonts.Elements.GetDictionary(name);
+                    if (font != null && !IsEmbedded(font) && !shown.ContainsKey(font))
+                    {
+                        shown[font] = [];
+                    }
+                }
+                foreach (var (name, codes) in StandIn.ContentText.ShownStrings(StandIn.ContentText.PageContent(page)))
+                {
+                    if (fonts?.Elements.GetDictionary(name) is { } font && shown.TryGetValue(font, out var set))
+                    {
+                        set.UnionWith(codes);
+                    }
+                }
+            }
+
+            foreach (var (font, codes) in shown)
+            {
+                var baseFont = font.Elements.GetName("/BaseFont").TrimStart('/');
+                var style = (baseFont.Contains("Bold") ? PdfFontStyle.Bold : 0) | (baseFont.Contains("Italic") || baseFont.Contains("Oblique") ? PdfFontStyle.Italic : 0);
+                var args = new PdfFontEventArgs { FontName = baseFont, FontStyle = style };
+                SubstituteFont?.Invoke(this, args);
+                if (args.FontStream != null && font.Elements.GetName("/Subtype") is "/Type1" or "/TrueType" or "/MMType1")
+                {
+                    using var program = new MemoryStream();
+                    args.FontStream.CopyTo(program);
+                    EmbedTrueType(font, baseFont, program.ToArray(), codes);
+                }
+            }
+
+            Conformance = conformanceLevel;
+        }
+
+        private static bool IsEmbedded(PdfDictionary font)
+        {
+            var described = font.Elements.GetArray("/DescendantFonts")?.Elements.GetDictionary(0) ?? font;
+            var descriptor = described.Elements.GetDictionary("/FontDescriptor");
+            return font.Elements.GetName("/Subtype") == "/Type3"
+                || descriptor != null && (descriptor.Elements.ContainsKey("/FontFile") || descriptor.Elements.ContainsKey("/FontFile2") || descriptor.Elements.ContainsKey("/FontFile3"));
+        }
+
+        /// <summary>Turns a simple font into a TrueType font (WinAnsi encoding) whose program is embedded.</summary>
+        private void EmbedTrueType(PdfDictionary font, string baseFont, byte[] program, HashSet<byte> codes)
+        {
+            var winAnsi = CodePagesEncodingProvider.Instance.GetEncoding(1252)!;
+            var metrics = new StandIn.TrueTypeFont(program);
+            int GlyphOf(int code) => metrics.GlyphOf(winAnsi.GetString([(byte)code])[0]);
+
+            var subset = StandIn.TrueTypeGlyphs.KeepOnly(program, [0, .. codes.Select(c => GlyphOf(c))]);
+            var file = new PdfDictionary(Document);
+            file.CreateStream(subset);
+            file.Elements.SetInteger("/Length1", subset.Length);
+            file.Stream.Zip();
+            Document.Internals.AddObject(file);
+
+            var descriptor = new PdfDictionary(Document);
+            descriptor.Elements.SetName("/Type", "/FontDescriptor");
+            descriptor.Elements.SetName("/FontName", "/" + baseFont);
+            descriptor.Elements.SetInteger("/Flags", 32);
+            descriptor.Elements["/FontBBox"] = new PdfArray(Document, [.. metrics.BoundingBox.Select(v => new PdfInteger(v))]);
+            descriptor.Elements.SetInteger("/ItalicAngle", 0);
+            descriptor.Elements.SetInteger("/Ascent", metrics.Ascent);
+            descriptor.Elements.SetInteger("/Descent", metrics.Descent);
+            descriptor.Elements.SetInteger("/CapHeight", metrics.Ascent);
+            descriptor.Elements.SetInteger("/StemV", 80);
+            descriptor.Elements.SetReference("/FontFile2", file);
+            Document.Internals.AddObject(descriptor);
+
+            font.Elements.SetName("/Subtype", "/TrueType");
+            font.Elements.SetName("/Encoding", "/WinAnsiEncoding");
+            font.Elements.SetInteger("/FirstChar", 32);
+            font.Elements.SetInteger("/LastChar", 255);
+            font.Elements["/Widths"] = new PdfArray(Document, [.. Enumerable.Range(32, 224).Select(c => new PdfInteger(metrics.AdvanceWidth(GlyphOf(c))))]);
+            font.Elements.SetReference("/FontDescriptor", descriptor);
         }
 
         internal override void OnSaving()

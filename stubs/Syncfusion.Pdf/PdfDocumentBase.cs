@@ -55,6 +55,7 @@ namespace Syncfusion.Pdf
             Flush();
             DocumentInformation.WriteTo(Document);
             OnSaving();
+            Metadata.AddOutputIntent(this);
             Signature?.Apply(this);
             StandIn.UnlicensedSave.Save(Document, stream, Metadata.CreateXmp(this));
         }
@@ -87,10 +88,6 @@ namespace Syncfusion.Pdf
         {
             Document = new SharpDocument();
             Conformance = conformanceLevel;
-            if (conformanceLevel != PdfConformanceLevel.None)
-            {
-                Document.SetPdfA();
-            }
             Pages = new PdfPageCollection(this);
             Sections = new PdfSectionCollection(this);
         }

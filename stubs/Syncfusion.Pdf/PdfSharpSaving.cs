@@ -11,7 +11,6 @@ namespace StandIn;
 internal static class UnlicensedSave
 {
     internal const string NoticeText = "Made without a licence (PDF library stand-in).";
-    private const string _NoticeKey = "/StandInNotice";
 
     static UnlicensedSave()
     {
@@ -35,7 +34,8 @@ internal static class UnlicensedSave
 
     private static void AddNotice(PdfDocument document)
     {
-        if (document.PageCount == 0 || document.Pages[0].Elements.ContainsKey(_NoticeKey))
+        // A page that came from a document the stand-ins saved already shows the notice.
+        if (document.PageCount == 0 || ContentText.ShownStrings(ContentText.PageContent(document.Pages[0])).Any(s => Encoding.Latin1.GetString(s.Codes) == NoticeText))
         {
             return;
         }
@@ -50,7 +50,6 @@ internal static class UnlicensedSave
         {
             MergeContent(firstPage);
         }
-        firstPage.Elements[_NoticeKey] = new PdfBoolean(true);
     }
 
     /// <summary>Makes one content stream of the page's content streams.</summary>

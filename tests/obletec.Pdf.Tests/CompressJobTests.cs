@@ -47,7 +47,7 @@ public class CompressJobTests
         document.Options.NoCompression = true;
         foreach (var stream in document.Internals.GetAllObjects().OfType<PdfDictionary>().Where(d => d.Stream?.IsFiltered() == true))
         {
-            stream.Stream.TryUnfilter();
+            stream.Stream.TryUncompress();
         }
         document.Info.Title = "Bloated";
         document.Info.Author = "Tests";

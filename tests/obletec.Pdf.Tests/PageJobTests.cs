@@ -82,7 +82,7 @@ public class PageJobTests
 
         var pages = TestFiles.Pages(result);
         Assert.Empty(pages[0].GetImages());
-        var drawn = Assert.Single(pages[1].GetImages()).Bounds;
+        var drawn = Assert.Single(pages[1].GetImages()).BoundingBox;
         // Resized to 40 x 20 keeping the aspect ratio, then turned by 90 degrees: 20 x 40, top left at (100, 200).
         Assert.Equal(100, drawn.Left, 0.5);
         Assert.Equal(842 - 200, drawn.Top, 0.5);
@@ -108,8 +108,8 @@ public class PageJobTests
         var pages = TestFiles.Pages(allPages);
         Assert.All(pages, p => Assert.Single(p.GetImages()));
         var barcode = pages[1].GetImages().Single();
-        Assert.Equal(10 * 72 / 25.4, barcode.Bounds.Left, 0.5);
-        Assert.Equal(842 - 20 * 72 / 25.4, barcode.Bounds.Top, 0.5);
+        Assert.Equal(10 * 72 / 25.4, barcode.BoundingBox.Left, 0.5);
+        Assert.Equal(842 - 20 * 72 / 25.4, barcode.BoundingBox.Top, 0.5);
         Assert.True(barcode.TryGetPng(out var png));
         Assert.Equal("obletec-4711", Decode(png));
         Assert.Equal([1, 0], TestFiles.Pages(onePage).Select(p => p.GetImages().Count()));
@@ -132,9 +132,9 @@ public class PageJobTests
         var pages = TestFiles.Pages(result.File.Data);
         Assert.Equal(2, pages.Count);
         Assert.All(pages, p => Assert.Equal((595, 842), (p.Width, p.Height)));
-        var wide = pages[0].GetImages().Single().Bounds;
+        var wide = pages[0].GetImages().Single().BoundingBox;
         Assert.Equal((595, 200), (wide.Width, wide.Height), new ToleranceComparer());
-        var tall = pages[1].GetImages().Single().Bounds;
+        var tall = pages[1].GetImages().Single().BoundingBox;
         Assert.Equal((300, 600), (tall.Width, tall.Height), new ToleranceComparer());
 
         var unknown = await service.ConvertImageToPdfAsync(new Models.ImageToPdf.JobOptions { Files = files, Size = (PDFPageSize)999 });

@@ -58,3 +58,7 @@ internal record SecurityOptions(Model.Enums.Security.ProtectionMode Mode, string
 internal record Attachment(string FileName, byte[] Data, string Description, DateTime ModificationDate) : IAttachment;
 
 internal record SignRequest(byte[] BasePdf, IDigitalSignOptions SigningOptions, IBrandingOptions BrandingOptions) : ISignRequest;
+
+internal record CreateRequest(byte[] BasePdf, byte[] ZUGFeRDXml, Model.Enums.Zugferd.Version ZugferdVersion, string InvoiceDescription = "Invoice") : ICreateRequest;
+
+internal record ExtractRequest(byte[] BasePdf) : IExtractRequest;

@@ -52,7 +52,7 @@ public class SigningJobTests
         {
             Assert.Contains("A1", opened.GetPage(1).Text);
         }
-        var permissions = int.Parse(System.Text.RegularExpressions.Regex.Match(System.Text.Encoding.Latin1.GetString(protectedPdf), @"/P\s*(-?\d+)").Groups[1].Value);
+        var permissions = int.Parse(System.Text.RegularExpressions.Regex.Match(System.Text.Encoding.Latin1.GetString(protectedPdf), @"/P\s*(-\d+)").Groups[1].Value);
         Assert.Equal((4, 0, 16), (permissions & 4, permissions & 8, permissions & 16));
         Assert.Contains("/AESV2", System.Text.Encoding.Latin1.GetString(protectedPdf));
     }

@@ -1,13 +1,17 @@
-// Stand-in for BitMiracle.Docotic.Pdf: what removing unused font glyphs needs, the strings that page content shows
-// in each font and the outlines of a TrueType font program.
+// Shared by the Syncfusion and the Docotic stand-in (linked into both): the strings that page content shows in each
+// font, and what embedding or subsetting a TrueType font program needs (its metrics, its character map, its outlines).
 using System.Buffers.Binary;
 using System.Globalization;
 using System.Text;
 
-namespace BitMiracle.Docotic.Pdf;
+namespace StandIn;
 
 internal static class ContentText
 {
+    /// <summary>The page's content streams, decoded and put together.</summary>
+    internal static byte[] PageContent(PdfSharp.Pdf.PdfPage page) =>
+        [.. page.Contents.Elements.OfType<PdfSharp.Pdf.Advanced.PdfReference>().SelectMany(r => ((PdfSharp.Pdf.PdfDictionary)r.Value).Stream?.UnfilteredValue ?? [])];
+
     /// <summary>The strings that the text operators (Tj, TJ, ', ") of a content stream show, with the font resource name in effect.</summary>
     internal static IEnumerable<(string Font, byte[] Codes)> ShownStrings(byte[] content)
     {
@@ -102,6 +106,66 @@ internal static class ContentText
         }
         i++;
         return [.. bytes];
+    }
+}
+
+internal sealed class TrueTypeFont
+{
+    private readonly byte[] _Data;
+    private readonly Dictionary<string, int> _Tables;
+
+    internal TrueTypeFont(byte[] data)
+    {
+        _Data = data;
+        _Tables = Enumerable.Range(0, U16(4)).Select(t => 12 + 16 * t).ToDictionary(r => Encoding.ASCII.GetString(data, r, 4), r => U32(r + 8));
+    }
+
+    private int U16(int at) => BinaryPrimitives.ReadUInt16BigEndian(_Data.AsSpan(at));
+    private int S16(int at) => BinaryPrimitives.ReadInt16BigEndian(_Data.AsSpan(at));
+    private int U32(int at) => (int)BinaryPrimitives.ReadUInt32BigEndian(_Data.AsSpan(at));
+
+    /// <summary>A length in font units as thousandths of the text size.</summary>
+    internal int Scale(int units) => units * 1000 / U16(_Tables["head"] + 18);
+
+    internal int[] BoundingBox => [.. new[] { 36, 38, 40, 42 }.Select(o => Scale(S16(_Tables["head"] + o)))];
+    internal int Ascent => Scale(S16(_Tables["hhea"] + 4));
+    internal int Descent => Scale(S16(_Tables["hhea"] + 6));
+
+    internal int AdvanceWidth(int glyph) => Scale(U16(_Tables["hmtx"] + 4 * Math.Min(glyph, U16(_Tables["hhea"] + 34) - 1)));
+
+    /// <summary>The glyph of a Unicode character, from the font's format 4 Unicode character map; 0 when it has none.</summary>
+    internal int GlyphOf(int character)
+    {
+        var cmap = _Tables["cmap"];
+        var map = Enumerable.Range(0, U16(cmap + 2)).Select(i => cmap + 4 + 8 * i)
+            .Where(r => U16(r) is 0 or 3 && U16(cmap + U32(r + 4)) == 4).Select(r => cmap + U32(r + 4)).FirstOrDefault();
+        if (map == 0)
+        {
+            return 0;
+        }
+
+        var segments = U16(map + 6) / 2;
+        for (var i = 0; i < segments; i++)
+        {
+            if (U16(map + 14 + 2 * i) < character)
+            {
+                continue;
+            }
+            var start = U16(map + 16 + 2 * segments + 2 * i);
+            var delta = U16(map + 16 + 4 * segments + 2 * i);
+            var rangeOffsetAt = map + 16 + 6 * segments + 2 * i;
+            if (start > character)
+            {
+                return 0;
+            }
+            if (U16(rangeOffsetAt) == 0)
+            {
+                return (character + delta) & 0xFFFF;
+            }
+            var glyph = U16(rangeOffsetAt + U16(rangeOffsetAt) + 2 * (character - start));
+            return glyph == 0 ? 0 : (glyph + delta) & 0xFFFF;
+        }
+        return 0;
     }
 }
 
