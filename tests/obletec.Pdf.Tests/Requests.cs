@@ -62,3 +62,5 @@ internal record SignRequest(byte[] BasePdf, IDigitalSignOptions SigningOptions, 
 internal record CreateRequest(byte[] BasePdf, byte[] ZUGFeRDXml, Model.Enums.Zugferd.Version ZugferdVersion, string InvoiceDescription = "Invoice") : ICreateRequest;
 
 internal record ExtractRequest(byte[] BasePdf) : IExtractRequest;
+
+internal record HtmlToPdfRequest(string Html, Model.Enums.HtmlToPDF.PDFPageSize PageSize) : Model.HtmlToPdf.IHtmlToPdfRequest;
