@@ -91,9 +91,6 @@ public sealed class PdfDocument : IDisposable
 /// <summary>A rendered page.</summary>
 public sealed class PdfImage(SKBitmap bitmap) : IDisposable
 {
-    public int Width => bitmap.Width;
-    public int Height => bitmap.Height;
-
     public void Save(Stream stream, ImageFormat format)
     {
         var skFormat = format.Equals(ImageFormat.Png) ? SKEncodedImageFormat.Png

@@ -207,7 +207,6 @@ namespace Syncfusion.Pdf.Security
         CopyContent = 16,
         EditAnnotations = 32,
         FillFields = 256,
-        AccessibilityCopyContent = 512,
         AssembleDocument = 1024,
         FullQualityPrint = 2048,
     }

@@ -17,6 +17,7 @@ namespace Syncfusion.Pdf
         public PdfDocumentInformation DocumentInformation { get; } = new();
         public bool EnableMemoryOptimization { get; set; }
         public PdfAttachmentCollection Attachments { get; protected set; } = new();
+        public PdfConformanceLevel Conformance { get; protected set; }
 
         internal int IndexOf(PdfPageBase page) => PageObjects.IndexOf(page);
 
@@ -47,8 +48,6 @@ namespace Syncfusion.Pdf
             }
             return bytes;
         }
-
-        public PdfConformanceLevel Conformance { get; protected set; }
 
         public void Save(Stream stream)
         {
