@@ -62,8 +62,8 @@ public class SigningJobTests
     {
         var attachments = new[]
         {
-            new Attachment("notes.txt", "hello"u8.ToArray(), "text/plain", new DateTime(2026, 1, 2)),
-            new Attachment("data.csv", "a;b"u8.ToArray(), "text/csv", new DateTime(2026, 1, 3)),
+            new Attachment("notes.txt", "hello"u8.ToArray(), "Meeting notes", new DateTime(2026, 1, 2)),
+            new Attachment("data.csv", "a;b"u8.ToArray(), "Figures", new DateTime(2026, 1, 3)),
         };
         var request = new MergeRequest([new FileMergeOption(TestFiles.Pdf("A1"))]) { DocumentSettings = new DocumentSettings { Attachments = attachments } };
 
@@ -73,6 +73,19 @@ public class SigningJobTests
         Assert.True(document.Advanced.TryGetEmbeddedFiles(out var files));
         Assert.Equal(["a;b", "hello"], files.Select(f => System.Text.Encoding.UTF8.GetString(f.Bytes.ToArray())));
         Assert.Equal(["data.csv", "notes.txt"], files.Select(f => f.Name));
+    }
+
+    [Fact]
+    public async Task MergePdf_WithConformanceLevelPdfA3B_DeclaresItWithAnOutputIntent()
+    {
+        var settings = new DocumentSettings { ConformanceLevel = Model.Enums.General.ConformanceLevel.PDF_A3B };
+
+        var pdf = await TestFiles.Service<IPdfMergeService>().MergePdfAsync(new MergeRequest([new FileMergeOption(TestFiles.Pdf("A1"))]) { DocumentSettings = settings });
+
+        using var document = PigDocument.Open(pdf);
+        Assert.True(document.TryGetXmpMetadata(out var xmp));
+        Assert.Contains("<pdfaid:part>3</pdfaid:part>", xmp.GetXDocument().ToString());
+        Assert.Contains("/GTS_PDFA1", System.Text.Encoding.Latin1.GetString(pdf));
     }
 
     public static TheoryData<DocumentSettings> RefusedSettings => new()

@@ -151,8 +151,8 @@ public class ZugferdJobTests
     {
         var attachments = new[]
         {
-            new Attachment("a.txt", "first"u8.ToArray(), "text/plain", default),
-            new Attachment("b.txt", "second"u8.ToArray(), "text/plain", default),
+            new Attachment("a.txt", "first"u8.ToArray(), "First", default),
+            new Attachment("b.txt", "second"u8.ToArray(), "Second", default),
         };
         var request = new MergeRequest([new FileMergeOption(TestFiles.Pdf("A1"))]) { DocumentSettings = new DocumentSettings { Attachments = attachments } };
         var pdf = await TestFiles.Service<IPdfMergeService>().MergePdfAsync(request);

@@ -4,7 +4,6 @@ namespace obletec.Pdf.Model.Enums.General
     public enum ConformanceLevel
     {
         NONE = 0,
-        PDF_A1B = 1,
         PDF_A3B = 8,
     }
 }
