@@ -1,4 +1,5 @@
-// Stand-in for the PDFreactor web service: the text of an HTML document laid out on pages, as a PDF or as PNG images.
+// Stand-in for the PDFreactor web service: the text of an HTML document laid out on pages, as a PDF (with the document
+// information the configuration gives) or as PNG images.
 using System.Globalization;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -16,11 +17,13 @@ internal sealed class Rendering
     private const double _FontSize = 12;
     private const double _LineHeight = 14.4;
 
+    private readonly IReadOnlyDictionary<string, string> _Information;
     private readonly double _Width;
     private readonly double _Height;
 
-    public Rendering(string html, double width, double height)
+    public Rendering(string html, double width, double height, IReadOnlyDictionary<string, string> information = null)
     {
+        _Information = information ?? new Dictionary<string, string>();
         (_Width, _Height) = (width, height);
         var lines = Text(html ?? "").SelectMany(Wrap).ToList();
         var perPage = Math.Max(1, (int)((height - 2 * _Margin) / _LineHeight));
@@ -63,6 +66,11 @@ internal sealed class Rendering
     public byte[] Pdf()
     {
         var builder = new PdfDocumentBuilder();
+        builder.DocumentInformation.Title = _Information.GetValueOrDefault("title");
+        builder.DocumentInformation.Author = _Information.GetValueOrDefault("author");
+        builder.DocumentInformation.Subject = _Information.GetValueOrDefault("subject");
+        builder.DocumentInformation.Keywords = _Information.GetValueOrDefault("keywords");
+        builder.DocumentInformation.Creator = _Information.GetValueOrDefault("creator");
         var font = builder.AddStandard14Font(Standard14Font.Helvetica);
         foreach (var page in Pages)
         {

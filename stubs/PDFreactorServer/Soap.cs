@@ -1,5 +1,6 @@
 // Stand-in for the PDFreactor web service: the SOAP (rpc/encoded) calls of the PDFreactor 7 client: render from
-// content, URL or bytes, as a PDF or (AsArray) as one PNG per page.
+// content, URL or bytes, as a PDF or (AsArray) as one PNG per page; of the configuration it reads the document
+// information (title, author, subject, keywords, creator).
 using System.Text;
 using System.Xml.Linq;
 
@@ -39,7 +40,11 @@ internal static class Soap
             return Results.Text(Envelope(method, new XElement(method + "Return", new XAttribute(_Xsi + "type", "xsd:string"), "PDFreactor stand-in 7.0")), "text/xml; charset=utf-8");
         }
 
-        var document = new Rendering(html, Rendering.A4Width, Rendering.A4Height);
+        var configuration = Resolve(body, call.Element("in1"));
+        var information = new[] { "title", "author", "subject", "keywords", "creator" }
+            .Select(key => (key, value: configuration?.Element(key))).Where(e => e.value != null && (string)e.value.Attribute(_Xsi + "nil") != "true")
+            .ToDictionary(e => e.key, e => e.value.Value);
+        var document = new Rendering(html, Rendering.A4Width, Rendering.A4Height, information);
         var asArray = method.EndsWith("AsArray", StringComparison.Ordinal);
         var pngs = asArray && document.Error == null ? document.Pngs().ToList() : [];
         var result = new XElement(method + "Return", new XAttribute(_Xsi + "type", "q1:PDFreactorWebserviceResult"),

@@ -16,9 +16,11 @@ namespace PDFreactorClient.Tests
             "<html><body>" + string.Concat(Enumerable.Range(1, count).Select(i => "<p>Line " + i + "</p>")) + "</body></html>";
 
         [Fact]
-        public void RenderDocument_FromContentAndFromBytes_GivesThePdfAndItsPageCount()
+        public void RenderDocument_FromContentAndFromBytes_GivesThePdfWithItsSettingsAndItsPageCount()
         {
             var client = new PDFreactor();
+            client.SetTitle("Delivery note 17");
+            client.SetAuthor("Dispatch");
             var html = "<html><head><title>t</title></head><body><h1>Delivery note</h1><p>Item &amp; price</p></body></html>";
 
             var fromContent = client.RenderDocumentFromContent(html);
@@ -32,6 +34,7 @@ namespace PDFreactorClient.Tests
                 using (var document = PigDocument.Open(pdf))
                 {
                     Assert.Equal("Delivery noteItem & price", document.GetPage(1).Text);
+                    Assert.Equal(("Delivery note 17", "Dispatch"), (document.Information.Title, document.Information.Author));
                 }
             }
         }
