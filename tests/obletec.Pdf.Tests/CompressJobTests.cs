@@ -91,7 +91,7 @@ public class CompressJobTests
         return dictionary;
     }
 
-    private sealed record Shape(int Images, bool Form, bool Structure, bool UnusedFont, int FirstPageContents, bool PieceInfo, string? Author, bool Xmp, bool AllStreamsCompressed);
+    private sealed record Shape(int Images, bool Form, bool Structure, bool UnusedFont, int FirstPageContents, bool PieceInfo, string Author, bool Xmp, bool AllStreamsCompressed);
 
     private static Shape ShapeOf(byte[] pdf)
     {

@@ -15,7 +15,7 @@ public class BarcodeEncodeOptions
 public class EncodeResult
 {
     public Status Status { get; set; }
-    public string? ErrorMessage { get; set; }
+    public string ErrorMessage { get; set; }
     /// <summary>The barcode as PNG.</summary>
     public byte[] Image { get; set; } = [];
 }
