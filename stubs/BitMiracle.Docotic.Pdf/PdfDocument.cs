@@ -81,13 +81,9 @@ namespace BitMiracle.Docotic.Pdf
             {
                 foreach (var key in dictionary.Elements.Keys.ToList())
                 {
-                    if (dictionary.Elements[key] is PdfReference reference && duplicates.TryGetValue(reference.ObjectID, out var target))
+                    if (Redirected(dictionary.Elements[key], duplicates) is { } target)
                     {
                         dictionary.Elements[key] = target;
-                    }
-                    else if (dictionary.Elements[key] is PdfDictionary or PdfArray)
-                    {
-                        Redirect(dictionary.Elements[key], duplicates);
                     }
                 }
             }
@@ -95,16 +91,23 @@ namespace BitMiracle.Docotic.Pdf
             {
                 for (var i = 0; i < array.Elements.Count; i++)
                 {
-                    if (array.Elements[i] is PdfReference reference && duplicates.TryGetValue(reference.ObjectID, out var target))
+                    if (Redirected(array.Elements[i], duplicates) is { } target)
                     {
                         array.Elements[i] = target;
                     }
-                    else if (array.Elements[i] is PdfDictionary or PdfArray)
-                    {
-                        Redirect(array.Elements[i], duplicates);
-                    }
                 }
             }
+        }
+
+        /// <summary>The canonical object for a reference to a duplicate; nested dictionaries and arrays are redirected in place.</summary>
+        private static PdfReference Redirected(PdfItem value, Dictionary<PdfObjectID, PdfReference> duplicates)
+        {
+            if (value is PdfReference reference)
+            {
+                return duplicates.GetValueOrDefault(reference.ObjectID);
+            }
+            Redirect(value, duplicates);
+            return null;
         }
 
         /// <summary>Drops the logical structure: the structure tree, the mark info and the structure parents.</summary>

@@ -127,9 +127,10 @@ namespace Syncfusion.Pdf
         internal void WriteTo(SharpDocument document)
         {
             var basic = XmpMetadata.BasicSchema;
+            var (creator, producer) = (basic.CreatorTool ?? Creator, XmpMetadata.PDFSchema.Producer ?? Producer);
             if (Title != null) document.Info.Title = Title;
-            if ((basic.CreatorTool ?? Creator) != null) document.Info.Creator = basic.CreatorTool ?? Creator;
-            if ((XmpMetadata.PDFSchema.Producer ?? Producer) != null) document.Info.Elements.SetString("/Producer", XmpMetadata.PDFSchema.Producer ?? Producer);
+            if (creator != null) document.Info.Creator = creator;
+            if (producer != null) document.Info.Elements.SetString("/Producer", producer);
             if (basic.CreateDate != default) document.Info.CreationDate = basic.CreateDate;
             if (basic.ModifyDate != default) document.Info.ModificationDate = basic.ModifyDate;
         }

@@ -138,14 +138,15 @@ internal sealed class SavedDocumentStream(string xmp, bool hadCreator, bool hadP
         }
         else if (packet.Success && replacement.Length <= packet.Length)
         {
-            replacement.CopyTo(data, packet.Index);
-            Array.Fill(data, (byte)' ', packet.Index + replacement.Length, packet.Length - replacement.Length);
+            Overwrite(data, packet, replacement);
         }
     }
 
-    private static void Overwrite(byte[] data, Match match, string replacement)
+    private static void Overwrite(byte[] data, Match match, string replacement) => Overwrite(data, match, Encoding.Latin1.GetBytes(replacement));
+
+    private static void Overwrite(byte[] data, Match match, byte[] replacement)
     {
-        Encoding.Latin1.GetBytes(replacement).CopyTo(data, match.Index);
+        replacement.CopyTo(data, match.Index);
         Array.Fill(data, (byte)' ', match.Index + replacement.Length, match.Length - replacement.Length);
     }
 }
