@@ -278,7 +278,8 @@ namespace BitMiracle.Docotic.Pdf
 
             // PDFsharp drops the objects nothing reaches whenever it saves (RemoveUnusedObjects, OptimizeIndirectObjects).
             using var saved = new MemoryStream();
-            StandIn.UnlicensedSave.Save(_Document, saved, Metadata.Packet);
+            var packet = Metadata.Packet;
+            StandIn.UnlicensedSave.Save(_Document, saved, packet == null ? null : StandIn.XmpPacket.Merge(packet, StandIn.XmpPacket.InfoDescription(info)));
             var bytes = saved.ToArray();
             if (options.UseObjectStreams)
             {
@@ -307,8 +308,7 @@ namespace BitMiracle.Docotic.Pdf
 
         internal PdfMetadata(SharpDocument document)
         {
-            var xmp = document.Internals.Catalog.Elements.GetDictionary("/Metadata")?.Stream?.UnfilteredValue;
-            _Packet = xmp == null ? null : Encoding.UTF8.GetString(xmp);
+            _Packet = StandIn.XmpPacket.Read(document);
         }
 
         /// <summary>The document's own XMP packet, while it stays embedded.</summary>

@@ -1,6 +1,5 @@
-// Stand-in for Syncfusion.Pdf: the document's XMP metadata (basic and PDF schema, PDF/A identification, ZUGFeRD /
-// Factur-X), written over the packet PDFsharp makes on its own.
-using System.Text;
+// Stand-in for Syncfusion.Pdf: the document's XMP metadata (its own packet, with the basic and PDF schema, PDF/A
+// identification, ZUGFeRD / Factur-X set on it), written over the packet PDFsharp makes on its own.
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 
@@ -8,30 +7,19 @@ namespace Syncfusion.Pdf
 {
     internal static class Metadata
     {
-        private static readonly XNamespace _X = "adobe:ns:meta/";
-        private static readonly XNamespace _Rdf = "http://www.w3.org/1999/02/22-rdf-syntax-ns#";
-        private static readonly XNamespace _Xmp = "http://ns.adobe.com/xap/1.0/";
-        private static readonly XNamespace _Pdf = "http://ns.adobe.com/pdf/1.3/";
-        private static readonly XNamespace _Dc = "http://purl.org/dc/elements/1.1/";
         private static readonly XNamespace _PdfAId = "http://www.aiim.org/pdfa/ns/id/";
 
+        /// <summary>The packet the document was loaded with, with the document information, PDF/A and ZUGFeRD set on it.</summary>
         internal static string CreateXmp(PdfDocumentBase document)
         {
             var info = document.Document.Info;
-            var created = info.CreationDate == DateTime.MinValue ? DateTime.Now : info.CreationDate;
-            var modified = info.ModificationDate == DateTime.MinValue ? created : info.ModificationDate;
             var metadataDate = document.DocumentInformation.XmpMetadata.BasicSchema.MetadataDate;
-
-            var description = new XElement(_Rdf + "Description", new XAttribute(_Rdf + "about", ""),
-                new XAttribute(XNamespace.Xmlns + "xmp", _Xmp), new XAttribute(XNamespace.Xmlns + "pdf", _Pdf),
-                new XAttribute(XNamespace.Xmlns + "dc", _Dc),
-                new XElement(_Pdf + "Producer", info.Producer),
-                new XElement(_Xmp + "CreatorTool", info.Creator),
-                new XElement(_Xmp + "CreateDate", created.ToString("yyyy-MM-ddTHH:mm:sszzz")),
-                new XElement(_Xmp + "ModifyDate", modified.ToString("yyyy-MM-ddTHH:mm:sszzz")),
-                new XElement(_Xmp + "MetadataDate", (metadataDate == default ? modified : metadataDate).ToString("yyyy-MM-ddTHH:mm:sszzz")),
-                new XElement(_Dc + "title", new XElement(_Rdf + "Alt",
-                    new XElement(_Rdf + "li", new XAttribute(XNamespace.Xml + "lang", "x-default"), info.Title))));
+            metadataDate = metadataDate == default ? info.ModificationDate : metadataDate;
+            var description = StandIn.XmpPacket.Description(("xmp", StandIn.XmpPacket.Xmp));
+            if (metadataDate != default)
+            {
+                description.Add(new XElement(StandIn.XmpPacket.Xmp + "MetadataDate", metadataDate.ToString(StandIn.XmpPacket.DateFormat)));
+            }
 
             if (document.Conformance == PdfConformanceLevel.Pdf_A3B)
             {
@@ -61,9 +49,7 @@ namespace Syncfusion.Pdf
                     new XElement(fx + "ConformanceLevel", level));
             }
 
-            var xmpmeta = new XElement(_X + "xmpmeta", new XAttribute(XNamespace.Xmlns + "x", _X),
-                new XElement(_Rdf + "RDF", new XAttribute(XNamespace.Xmlns + "rdf", _Rdf), description));
-            return "<?xpacket begin=\"\uFEFF\" id=\"W5M0MpCehiHzreSzNTczkc9d\"?>\n" + xmpmeta + "\n";
+            return StandIn.XmpPacket.Merge(document.LoadedXmp, StandIn.XmpPacket.InfoDescription(info), description);
         }
 
         /// <summary>A PDF/A document's output intent: sRGB, with the ICC profile that PDFsharp ships.</summary>
@@ -93,10 +79,9 @@ namespace Syncfusion.Pdf
         }
 
         /// <summary>PDF/A-3B when the document's XMP identifies it so.</summary>
-        internal static PdfConformanceLevel ReadConformance(PdfSharp.Pdf.PdfDocument document)
+        internal static PdfConformanceLevel ReadConformance(string xmp)
         {
-            var xmp = document.Internals.Catalog.Elements.GetDictionary("/Metadata")?.Stream?.UnfilteredValue;
-            var text = xmp == null ? "" : Encoding.UTF8.GetString(xmp);
+            var text = xmp ?? "";
             var part = Regex.Match(text, @"pdfaid:part(?:>|=[""'])\s*(\d)").Groups[1].Value;
             var conformance = Regex.Match(text, @"pdfaid:conformance(?:>|=[""'])\s*([A-Za-z])").Groups[1].Value;
             return part == "3" && conformance.Equals("B", StringComparison.OrdinalIgnoreCase) ? PdfConformanceLevel.Pdf_A3B : PdfConformanceLevel.None;

@@ -31,7 +31,8 @@ namespace Syncfusion.Pdf.Parsing
             }
             Pages = new PdfPageCollection(this);
             Security = new PdfSecurity();
-            Conformance = Metadata.ReadConformance(Document);
+            LoadedXmp = StandIn.XmpPacket.Read(Document);
+            Conformance = Metadata.ReadConformance(LoadedXmp);
             Attachments = PdfAttachmentCollection.ReadFrom(Document);
         }
 

@@ -13,6 +13,7 @@ namespace Syncfusion.Pdf
         internal readonly List<PdfPageBase> PageObjects = [];
         internal readonly List<PdfGraphics> OpenGraphics = [];
         internal PdfSignature Signature;
+        internal string LoadedXmp;
 
         public PdfDocumentInformation DocumentInformation { get; } = new();
         public bool EnableMemoryOptimization { get; set; }

@@ -151,14 +151,12 @@ public class CompressJobTests
         var plain = await service.CompressAsync(new CompressRequest(BloatedPdf(), false) { ClearXMPData = true });
         Assert.False(ShapeOf(plain).Xmp);
 
-        using var pdfA = PdfReader.Open(new MemoryStream(BloatedPdf()), PdfDocumentOpenMode.Modify);
-        pdfA.SetPdfA();
-        var pdfABytes = new MemoryStream();
-        pdfA.Save(pdfABytes);
-        var kept = await service.CompressAsync(new CompressRequest(pdfABytes.ToArray(), false) { ClearXMPData = true });
-        using var pig = PigDocument.Open(kept);
-        Assert.True(pig.TryGetXmpMetadata(out var xmp));
-        Assert.Contains("pdfaid", xmp.GetXDocument().ToString());
+        var invoice = await ZugferdJobTests.InvoicePdf(BloatedPdf());
+        var kept = await service.CompressAsync(new CompressRequest(invoice, true) { ClearXMPData = true });
+        var xmp = ZugferdJobTests.Xmp(kept);
+        Assert.Contains("<pdfaid:part>3</pdfaid:part>", xmp);
+        Assert.Contains("<fx:DocumentFileName>factur-x.xml</fx:DocumentFileName>", xmp);
+        Assert.DoesNotContain("PDFsharp", xmp);
     }
 
     [Fact]

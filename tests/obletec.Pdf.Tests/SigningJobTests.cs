@@ -108,15 +108,20 @@ public class SigningJobTests
     }
 
     [Fact]
-    public async Task DigitalSign_GivesASignedPdfWithTheBranding()
+    public async Task DigitalSign_GivesASignedPdfWithTheBrandingThatKeepsItsOwnXmp()
     {
-        var request = new SignRequest(TestFiles.Pdf("S1", "S2"), new SigningOptions(_Pfx, "secret"), new BrandingOptions("Signer Tool", "Signer Producer"));
+        var invoice = await ZugferdJobTests.InvoicePdf(TestFiles.Pdf("S1", "S2"));
+        var request = new SignRequest(invoice, new SigningOptions(_Pfx, "secret"), new BrandingOptions("Signer Tool", "Signer Producer"));
 
         var signed = await TestFiles.Service<IPdfDigitalSignService>().SignAsync(request);
 
         Signatures.Verify(signed);
         Assert.Equal(("Signer Tool", "Signer Producer", "Signer Tool"), Branding(signed));
         Assert.Contains("S2", TestFiles.Texts(signed)[1]);
+        var xmp = ZugferdJobTests.Xmp(signed);
+        Assert.Contains("<pdfaid:part>3</pdfaid:part>", xmp);
+        Assert.Contains("<fx:ConformanceLevel>EN 16931</fx:ConformanceLevel>", xmp);
+        Assert.Contains("<pdf:Producer>Signer Producer</pdf:Producer>", xmp);
     }
 
     [Fact]

@@ -11,7 +11,7 @@ namespace obletec.Pdf.Tests;
 public class ZugferdJobTests
 {
     /// <summary>An EN 16931 invoice; each replacement (old, new) changes it.</summary>
-    private static byte[] Invoice(params (string Old, string New)[] replacements)
+    internal static byte[] Invoice(params (string Old, string New)[] replacements)
     {
         var xml = """
             <?xml version="1.0" encoding="UTF-8"?>
@@ -62,7 +62,11 @@ public class ZugferdJobTests
                 .All(f => f.Elements.ContainsKey("/FontDescriptor") || f.Elements.ContainsKey("/DescendantFonts"));
     }
 
-    private static string Xmp(byte[] pdf)
+    /// <summary>A Factur-X invoice that CreateInvoiceV2Async makes of the PDF.</summary>
+    internal static Task<byte[]> InvoicePdf(byte[] pdf) =>
+        TestFiles.Service<IPdfZugferdService>().CreateInvoiceV2Async(new CreateRequest(pdf, Invoice(), Version.FACTURX_BASIC));
+
+    internal static string Xmp(byte[] pdf)
     {
         using var document = PigDocument.Open(pdf);
         Assert.True(document.TryGetXmpMetadata(out var xmp));
