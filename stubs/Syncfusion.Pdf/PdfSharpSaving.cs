@@ -216,8 +216,9 @@ internal sealed class SavedDocumentStream(string xmp, int room, bool hadCreator,
             Overwrite(data, keywords, hex.Success ? "/Keywords<" + hex.Value + ">" : literal.Length > 0 ? "/Keywords(" + literal.Value + ")" : "");
         }
 
-        var packet = Regex.Match(text, @"<\?xpacket begin=(?:(?!<\?xpacket end=).)*? {" + room + @"}</pdf:Keywords>.*?(?=<\?xpacket end=)", RegexOptions.Singleline);
-        var replacement = xmp == null ? null : Encoding.UTF8.GetBytes(xmp);
+        var packet = Regex.Match(text, @"<\?xpacket begin=(?:(?!<\?xpacket end=).)*? {" + room + @"}</pdf:Keywords>.*?<\?xpacket end=[^>]*\?>", RegexOptions.Singleline);
+        // The blanks that make up the length stand after the packet's end.
+        var replacement = xmp == null ? null : Encoding.UTF8.GetBytes(xmp + "<?xpacket end=\"w\"?>");
         if (replacement == null)
         {
             var catalog = text.IndexOf("/Type/Catalog", StringComparison.Ordinal);
