@@ -82,9 +82,7 @@ public class SigningJobTests
 
         var pdf = await TestFiles.Service<IPdfMergeService>().MergePdfAsync(new MergeRequest([new FileMergeOption(TestFiles.Pdf("A1"))]) { DocumentSettings = settings });
 
-        using var document = PigDocument.Open(pdf);
-        Assert.True(document.TryGetXmpMetadata(out var xmp));
-        Assert.Contains("<pdfaid:part>3</pdfaid:part>", xmp.GetXDocument().ToString());
+        Assert.Contains("<pdfaid:part>3</pdfaid:part>", ZugferdJobTests.Xmp(pdf));
         Assert.Contains("/GTS_PDFA1", System.Text.Encoding.Latin1.GetString(pdf));
     }
 
