@@ -818,16 +818,19 @@ public class PDFreactor {
 
     public void RemoveAllUserStyleSheets()
     {
+   		styleSheetDataList.Clear();
    		pdfReactorWebserviceConfiguration.userStyleSheets = new PDFreactorWebserviceStyleSheetData[0];
    	}
 
     public void RemoveAllXSLTStyleSheets()
     {
+   		xsltStyleSheetList.Clear();
    		pdfReactorWebserviceConfiguration.XSLTStyleSheets = new PDFreactorWebserviceStyleSheetData[0];
    	}
 
     public void RemoveAllUserScripts()
     {
+   		scriptDataList.Clear();
    		pdfReactorWebserviceConfiguration.userScripts = new PDFreactorWebserviceScriptData[0];
    	}
 

@@ -40,6 +40,29 @@ namespace PDFreactorClient.Tests
         }
 
         [Fact]
+        public void RemoveAllUserStyleSheetsScriptsAndXsltStyleSheets_ThenAddingOne_KeepsOnlyTheNewOne()
+        {
+            var client = new PDFreactor();
+            client.AddUserStyleSheet("p { color: red }", null, null, null);
+            client.AddUserScript("var removed;", null, false);
+            client.AddXSLTStyleSheet("<removed/>", null);
+
+            client.RemoveAllUserStyleSheets();
+            client.RemoveAllUserScripts();
+            client.RemoveAllXSLTStyleSheets();
+            client.AddUserStyleSheet("h1 { color: blue }", null, null, null);
+            client.AddUserScript("var added;", null, false);
+            client.AddXSLTStyleSheet("<added/>", null);
+
+            // What the client sends to the service with its next conversion.
+            var configuration = (PDFreactorWebserviceConfiguration)typeof(PDFreactor)
+                .GetField("pdfReactorWebserviceConfiguration", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(client);
+            Assert.Equal(new[] { "h1 { color: blue }" }, configuration.userStyleSheets.Select(s => s.content));
+            Assert.Equal(new[] { "var added;" }, configuration.userScripts.Select(s => s.content));
+            Assert.Equal(new[] { "<added/>" }, configuration.XSLTStyleSheets.Select(s => s.content));
+        }
+
+        [Fact]
         public void RenderDocumentAsArray_FromUrl_GivesOnePngPerPage()
         {
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".html");

@@ -18,10 +18,12 @@ public class HtmlToPdfJobTests
 
         var a4 = TestFiles.Pages(await service.ConvertAsync(new HtmlToPdfRequest(html, PDFPageSize.A4)));
         var letter = TestFiles.Pages(await service.ConvertAsync(new HtmlToPdfRequest(html, PDFPageSize.Letter)));
+        var legal = TestFiles.Pages(await service.ConvertAsync(new HtmlToPdfRequest(html, PDFPageSize.Legal)));
 
-        // The service's sizes are pixels (CSS, 96 dpi): A4 5906 x 8350, Letter 3300 x 5100.
-        Assert.Equal((5906 * 0.75, 8350 * 0.75), (Assert.Single(a4).Width, a4[0].Height));
-        Assert.Equal((3300 * 0.75, 5100 * 0.75), (Assert.Single(letter).Width, letter[0].Height));
+        // The service's sizes are pixels (CSS, 96 dpi): A4 2480 x 3508, Letter 2551 x 3295, Legal 2551 x 4205.
+        Assert.Equal((2480 * 0.75, 3508 * 0.75), (Assert.Single(a4).Width, a4[0].Height));
+        Assert.Equal((2551 * 0.75, 3295 * 0.75), (Assert.Single(letter).Width, letter[0].Height));
+        Assert.Equal((2551 * 0.75, 4205 * 0.75), (Assert.Single(legal).Width, legal[0].Height));
         Assert.All([a4[0].Text, letter[0].Text], t => Assert.Equal("Quarterly reportSales & costs", t));
     }
 

@@ -72,7 +72,7 @@ public class PageJobTests
     }
 
     [Fact]
-    public async Task AddImage_DrawsTheResizedRotatedImageAtItsPlace_AndOutOfRangeOnANewLastPage()
+    public async Task AddImage_DrawsTheResizedRotatedImageAtItsPlace_AndRefusesAPlaceOutsideTheDocument()
     {
         var service = TestFiles.Service<IPdfAddImageService>();
         var image = TestFiles.Png(100, 50, SKColors.Red);
@@ -89,10 +89,8 @@ public class PageJobTests
         Assert.Equal(20, drawn.Width, 0.5);
         Assert.Equal(40, drawn.Height, 0.5);
 
-        var outOfRange = await service.AddImageAsync(request with { PageNumber = 3 });
-        var outPages = TestFiles.Pages(outOfRange);
-        Assert.Equal(3, outPages.Count);
-        Assert.Single(outPages[2].GetImages());
+        await Assert.ThrowsAsync<IndexOutOfRangeException>(() => service.AddImageAsync(request with { PageNumber = 3 }));
+        await Assert.ThrowsAsync<ArgumentOutOfRangeException>(() => service.AddImageAsync(request with { ImageSettings = new ImageSettings(image, new(600, 200), new(40, 40), 90) }));
     }
 
     [Fact]

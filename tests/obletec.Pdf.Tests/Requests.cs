@@ -55,7 +55,7 @@ internal record BrandingOptions(string CreatorTool, string Producer) : IBranding
 internal record SecurityOptions(Model.Enums.Security.ProtectionMode Mode, string UserPassword, string OwnerPassword,
     Syncfusion.Pdf.Security.PdfPermissionsFlags Permissions) : ISecurityOptions;
 
-internal record Attachment(string FileName, byte[] Data, string Description, DateTime ModificationDate) : IAttachment;
+internal record Attachment(string FileName, byte[] Data, string Description, DateTime ModificationDate, string MimeType = "text/plain") : IAttachment;
 
 internal record SignRequest(byte[] BasePdf, IDigitalSignOptions SigningOptions, IBrandingOptions BrandingOptions) : ISignRequest;
 

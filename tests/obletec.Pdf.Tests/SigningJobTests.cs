@@ -5,6 +5,7 @@ using obletec.Pdf.Model;
 using obletec.Pdf.Model.Enums.Security;
 using Syncfusion.Pdf.Security;
 using UglyToad.PdfPig;
+using UglyToad.PdfPig.Tokens;
 using PigDocument = UglyToad.PdfPig.PdfDocument;
 
 namespace obletec.Pdf.Tests;
@@ -39,6 +40,27 @@ public class SigningJobTests
     }
 
     [Fact]
+    public async Task MergeAndStationery_SignedCompressedAndProtected_KeepAValidSignature()
+    {
+        var settings = new DocumentSettings
+        {
+            SigningOptions = new SigningOptions(_Pfx, "secret"),
+            Compress = true,
+            SecurityOptions = new SecurityOptions(ProtectionMode.OwnerPassword, null!, "owner", PdfPermissionsFlags.Print),
+        };
+        var files = new[] { new FileMergeOption(TestFiles.Pdf("A1", "A2")) };
+        var stationery = new StationeryOptions(TestFiles.Pdf("C1"), [new StationeryPageSetting(Model.Enums.Stationery.Type.AnyPage, TestFiles.Pdf("Letterhead"))]);
+
+        var merged = await TestFiles.Service<IPdfMergeService>().MergePdfAsync(new MergeRequest(files, 2) { DocumentSettings = settings });
+        var letter = await TestFiles.Service<IPdfStationeryService>().StationeryAsync(new StationeryRequest(stationery) { DocumentSettings = settings });
+
+        Assert.All([merged, letter], pdf => Assert.Equal("CN=obletec test signer", Signatures.Verify(pdf).Subject));
+        Assert.All([merged, letter], pdf => Assert.Contains("/AESV2", System.Text.Encoding.Latin1.GetString(pdf)));
+        Assert.Equal(4, TestFiles.Pages(merged).Count);
+        Assert.Contains("Letterhead", Assert.Single(TestFiles.Texts(letter)));
+    }
+
+    [Fact]
     public async Task MergePdf_WithPasswords_OpensOnlyWithTheUserPasswordAndKeepsThePermissions()
     {
         var security = new SecurityOptions(ProtectionMode.UserPassword | ProtectionMode.OwnerPassword, "user", "owner",
@@ -63,7 +85,7 @@ public class SigningJobTests
         var attachments = new[]
         {
             new Attachment("notes.txt", "hello"u8.ToArray(), "Meeting notes", new DateTime(2026, 1, 2)),
-            new Attachment("data.csv", "a;b"u8.ToArray(), "Figures", new DateTime(2026, 1, 3)),
+            new Attachment("data.csv", "a;b"u8.ToArray(), "Figures", new DateTime(2026, 1, 3), "text/csv"),
         };
         var request = new MergeRequest([new FileMergeOption(TestFiles.Pdf("A1"))]) { DocumentSettings = new DocumentSettings { Attachments = attachments } };
 
@@ -73,6 +95,7 @@ public class SigningJobTests
         Assert.True(document.Advanced.TryGetEmbeddedFiles(out var files));
         Assert.Equal(["a;b", "hello"], files.Select(f => System.Text.Encoding.UTF8.GetString(f.Bytes.ToArray())));
         Assert.Equal(["data.csv", "notes.txt"], files.Select(f => f.Name));
+        Assert.Equal(["text/csv", "text/plain"], files.Select(f => f.Stream.StreamDictionary.TryGet<NameToken>(NameToken.Subtype, out var subtype) ? subtype.Data : null));
     }
 
     [Fact]

@@ -87,6 +87,10 @@ public class ZugferdJobTests
         Assert.True(document.Advanced.TryGetEmbeddedFiles(out var files));
         Assert.Equal(Invoice(), Assert.Single(files, f => f.Name == "factur-x.xml").Bytes.ToArray());
         Assert.Contains("Invoice page", document.GetPage(1).Text);
+
+        var basicXml = Invoice(("en16931:2017</ram:ID>", "en16931:2017#compliant#urn:factur-x.eu:1p0:basic</ram:ID>"));
+        var basic = await TestFiles.Service<IPdfZugferdService>().CreateInvoiceAsync(new CreateRequest(TestFiles.Pdf("Invoice page"), basicXml, Version.FACTURX_BASIC));
+        Assert.Contains("<fx:ConformanceLevel>BASIC</fx:ConformanceLevel>", Xmp(basic));
     }
 
     [Fact]

@@ -23,6 +23,7 @@ public interface IAttachment
     byte[] Data { get; }
     DateTime ModificationDate { get; }
     string Description { get; }
+    string MimeType { get; }
 }
 
 public interface IDigitalSignOptions

@@ -75,7 +75,7 @@ internal static class PdfProcessing
                 {
                     ModificationDate = item.ModificationDate,
                     Description = item.Description,
-                    MimeType = item.Description,
+                    MimeType = item.MimeType,
                 };
 
                 pdfDocument.Attachments.Add(attachment);
@@ -87,7 +87,7 @@ internal static class PdfProcessing
         return pdfDocument;
     }
 
-    internal static void DigitalSign(this Syncfusion.Pdf.PdfDocument pdfDocument, IDigitalSignOptions? digitalSignOptions)
+    internal static void DigitalSign(this PdfLoadedDocument pdfDocument, IDigitalSignOptions? digitalSignOptions)
     {
         if (digitalSignOptions != null)
         {
@@ -115,26 +115,27 @@ internal static class PdfProcessing
         }
     }
 
-    internal static byte[] Protect(this byte[] fileBytes, ISecurityOptions? securityOptions)
+    internal static byte[] Protect(this byte[] fileBytes, ISecurityOptions? securityOptions, IDigitalSignOptions? digitalSignOptions)
     {
-        if (securityOptions == null)
+        if (securityOptions == null && digitalSignOptions == null)
         {
             return fileBytes;
         }
 
         using var pdfLoadedDocument = new PdfLoadedDocument(fileBytes);
         using var ms = new MemoryStream();
+        pdfLoadedDocument.DigitalSign(digitalSignOptions);
 
         var security = pdfLoadedDocument.Security;
         security.KeySize = Syncfusion.Pdf.Security.PdfEncryptionKeySize.Key128Bit;
         security.Algorithm = Syncfusion.Pdf.Security.PdfEncryptionAlgorithm.AES;
 
-        if (securityOptions.Mode.HasFlag(ProtectionMode.UserPassword))
+        if (securityOptions?.Mode.HasFlag(ProtectionMode.UserPassword) == true)
         {
             security.UserPassword = securityOptions.UserPassword;
         }
 
-        if (securityOptions.Mode.HasFlag(ProtectionMode.OwnerPassword))
+        if (securityOptions?.Mode.HasFlag(ProtectionMode.OwnerPassword) == true)
         {
             security.OwnerPassword = securityOptions.OwnerPassword;
             security.Permissions = securityOptions.Permissions;

@@ -118,13 +118,11 @@ public class PdfMergeService : IPdfMergeService
                         }
                     }
 
-                    PdfProcessing.DigitalSign(finalDocument, mergeRequest.DocumentSettings.SigningOptions);
                     finalDocument.Save(ms);
                     fileBytes = ms.ToArray();
                 }
                 else
                 {
-                    PdfProcessing.DigitalSign(pdfDocument, mergeRequest.DocumentSettings.SigningOptions);
                     pdfDocument.Save(ms);
                     fileBytes = ms.ToArray();
                 }
@@ -134,7 +132,7 @@ public class PdfMergeService : IPdfMergeService
                     fileBytes = PdfProcessing.Compress(new DefaultConcatenateCompress { PDFFile = fileBytes });
                 }
 
-                fileBytes = fileBytes.Protect(mergeRequest.DocumentSettings.SecurityOptions);
+                fileBytes = fileBytes.Protect(mergeRequest.DocumentSettings.SecurityOptions, mergeRequest.DocumentSettings.SigningOptions);
 
                 _Logger.LogDebug("PDF Merge: Completed...");
                 return fileBytes;

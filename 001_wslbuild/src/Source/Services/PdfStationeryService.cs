@@ -112,7 +112,6 @@ public class PdfStationeryService : IPdfStationeryService
                 }
             }
 
-            document.DigitalSign(request.DocumentSettings.SigningOptions);
             document.Save(mergedMemoryStream);
             document.Close(true);
             baseDocument.Close(true);
@@ -123,7 +122,7 @@ public class PdfStationeryService : IPdfStationeryService
                 data = PdfProcessing.Compress(new DefaultConcatenateCompress { PDFFile = data });
             }
 
-            data = data.Protect(request.DocumentSettings.SecurityOptions);
+            data = data.Protect(request.DocumentSettings.SecurityOptions, request.DocumentSettings.SigningOptions);
             return data;
         }).ConfigureAwait(false);
     }

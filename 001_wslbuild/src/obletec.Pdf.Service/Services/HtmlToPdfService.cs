@@ -42,93 +42,93 @@ public class HtmlToPdfService : IHtmlToPdfService
         switch (size)
         {
             case PDFPageSize.A0:
-                pageWidth = 2551;
-                pageHeight = 3295;
-                break;
-
-            case PDFPageSize.A1:
-                pageWidth = 2079;
-                pageHeight = 2953;
-                break;
-
-            case PDFPageSize.A2:
-                pageWidth = 2953;
-                pageHeight = 4169;
-                break;
-
-            case PDFPageSize.A3:
-                pageWidth = 4169;
-                pageHeight = 5906;
-                break;
-
-            case PDFPageSize.A4:
-                pageWidth = 5906;
-                pageHeight = 8350;
-                break;
-
-            case PDFPageSize.A5:
-                pageWidth = 8350;
-                pageHeight = 11811;
-                break;
-
-            case PDFPageSize.A6:
-                pageWidth = 11811;
-                pageHeight = 16701;
-                break;
-
-            case PDFPageSize.B0:
-                pageWidth = 514;
-                pageHeight = 874;
-                break;
-
-            case PDFPageSize.B1:
-                pageWidth = 874;
-                pageHeight = 1240;
-                break;
-
-            case PDFPageSize.B2:
-                pageWidth = 1240;
-                pageHeight = 1748;
-                break;
-
-            case PDFPageSize.B3:
-                pageWidth = 1748;
-                pageHeight = 2480;
-                break;
-
-            case PDFPageSize.B4:
-                pageWidth = 2480;
-                pageHeight = 3508;
-                break;
-
-            case PDFPageSize.B5:
-                pageWidth = 3508;
-                pageHeight = 4961;
-                break;
-
-            case PDFPageSize.B6:
-                pageWidth = 4961;
-                pageHeight = 7016;
-                break;
-
-            case PDFPageSize.B7:
-                pageWidth = 7016;
-                pageHeight = 9933;
-                break;
-
-            case PDFPageSize.B8:
                 pageWidth = 9933;
                 pageHeight = 14043;
                 break;
 
+            case PDFPageSize.A1:
+                pageWidth = 7016;
+                pageHeight = 9933;
+                break;
+
+            case PDFPageSize.A2:
+                pageWidth = 4961;
+                pageHeight = 7016;
+                break;
+
+            case PDFPageSize.A3:
+                pageWidth = 3508;
+                pageHeight = 4961;
+                break;
+
+            case PDFPageSize.A4:
+                pageWidth = 2480;
+                pageHeight = 3508;
+                break;
+
+            case PDFPageSize.A5:
+                pageWidth = 1748;
+                pageHeight = 2480;
+                break;
+
+            case PDFPageSize.A6:
+                pageWidth = 1240;
+                pageHeight = 1748;
+                break;
+
+            case PDFPageSize.B0:
+                pageWidth = 11811;
+                pageHeight = 16701;
+                break;
+
+            case PDFPageSize.B1:
+                pageWidth = 8350;
+                pageHeight = 11811;
+                break;
+
+            case PDFPageSize.B2:
+                pageWidth = 5906;
+                pageHeight = 8350;
+                break;
+
+            case PDFPageSize.B3:
+                pageWidth = 4169;
+                pageHeight = 5906;
+                break;
+
+            case PDFPageSize.B4:
+                pageWidth = 2953;
+                pageHeight = 4169;
+                break;
+
+            case PDFPageSize.B5:
+                pageWidth = 2079;
+                pageHeight = 2953;
+                break;
+
+            case PDFPageSize.B6:
+                pageWidth = 1476;
+                pageHeight = 2079;
+                break;
+
+            case PDFPageSize.B7:
+                pageWidth = 1039;
+                pageHeight = 1476;
+                break;
+
+            case PDFPageSize.B8:
+                pageWidth = 732;
+                pageHeight = 1039;
+                break;
+
             case PDFPageSize.Legal:
-                pageWidth = 4205;
-                pageHeight = 2551;
+                pageWidth = 2551;
+                pageHeight = 4205;
                 break;
 
             case PDFPageSize.Letter:
-                pageWidth = 3300;
-                pageHeight = 5100;
+                pageWidth = 2551;
+                pageHeight = 3295;
                 break;
         }
 

@@ -64,7 +64,7 @@ public class PdfAddImageService : IPdfAddImageService
 
                 return memStm.ToArray();
             }
-            catch (Exception)
+            catch (Exception ex) when (ex is not IndexOutOfRangeException and not ArgumentOutOfRangeException)
             {
                 using MemoryStream pdfStream = new(pdfFile);
                 using PdfLoadedDocument loadedDocument = new(pdfStream);

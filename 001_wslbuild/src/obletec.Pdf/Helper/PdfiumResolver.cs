@@ -25,11 +25,11 @@ internal static class PdfiumResolver
         {
             if(Environment.Is64BitOperatingSystem)
             {
-                e.PdfiumFileName = "C:\\work\\Sample Pdf\\Pdfium-Native\\x64\\pdfium.dll";
+                e.PdfiumFileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "x64", "pdfium.dll");
             }
             else
             {
-                e.PdfiumFileName = "C:\\work\\Sample Pdf\\Pdfium-Native\\x86\\pdfium.dll";
+                e.PdfiumFileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "x86", "pdfium.dll");
             }
         }
     }

@@ -288,7 +288,7 @@ public class PdfZugferdService : IPdfZugferdService
             return ZugferdConformanceLevel.BasicWL;
         }
 
-        if (guideline.Contains("en16931"))
+        if (guideline.Contains("en16931") && !guideline.Contains("basic"))
         {
             return ZugferdConformanceLevel.EN16931;
         }
