@@ -13,7 +13,18 @@ public class HtmlToPdfJobTests
     [Fact]
     public async Task Convert_GivesAPdfOfTheChosenPageSizeWithTheHtmlsText()
     {
-        var service = TestFiles.Service<IHtmlToPdfService>();
+        // A host started in another folder than its own.
+        var workingDirectory = Environment.CurrentDirectory;
+        Environment.CurrentDirectory = Path.GetTempPath();
+        IHtmlToPdfService service;
+        try
+        {
+            service = TestFiles.Service<IHtmlToPdfService>();
+        }
+        finally
+        {
+            Environment.CurrentDirectory = workingDirectory;
+        }
         var html = Base64("<html><head><title>Ignored</title></head><body><h1>Quarterly report</h1><p>Sales &amp; costs</p></body></html>");
 
         var a4 = TestFiles.Pages(await service.ConvertAsync(new HtmlToPdfRequest(html, PDFPageSize.A4)));

@@ -16,7 +16,7 @@ public class HtmlToPdfService : IHtmlToPdfService
     public HtmlToPdfService(ILogger<HtmlToPdfService> logger)
     {
         _Logger = logger;
-        Assembly.LoadFrom("PDFreactor.dll");
+        Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "PDFreactor.dll"));
     }
 
     public async Task<byte[]> ConvertAsync(IHtmlToPdfRequest request)
