@@ -1,6 +1,6 @@
 // Stand-in for the PDFreactor web service (a renderer, so only a plain one): it puts the text of the HTML it gets on
 // pages, as a PDF (PdfPig's builder, Helvetica) or as PNG images (SkiaSharp). It answers the REST convert call of the
-// PDFreactor client stand-in and the SOAP calls of the PDFreactor 7 client (002_test). Listens on 127.0.0.1:9423
+// PDFreactor client stand-in and the SOAP calls of the PDFreactor 7 client (src/PDFreactor). Listens on 127.0.0.1:9423
 // unless --urls says otherwise.
 using System.Text.Json.Serialization;
 using PDFreactorServer;
