@@ -65,7 +65,7 @@ internal static class ImageHelper
         {
             canvas.DrawImage(
                 sourceImage,
-                new SKRect(0, 0, (float)newWidth, (float)newHeight),
+                new SKRect(0, 0, newWidth, newHeight),
                 new SKSamplingOptions(SKCubicResampler.Mitchell));
         }
         var outputStream = new MemoryStream();

@@ -44,8 +44,7 @@ public class ImageToPdfService : IImageToPdfService
                 if (options is null) { throw new ArgumentNullException(nameof(PDFtoImageJobOptions)); }
 
                 PdfDocument doc = new();
-                PdfPageSettings docSettings = doc.PageSettings;
-                SizeF size = options.Size switch
+                doc.PageSettings.Size = options.Size switch
                 {
                     PDFPageSize.Letter => PdfPageSize.Letter,
                     PDFPageSize.HalfLetter => PdfPageSize.HalfLetter,
@@ -79,8 +78,6 @@ public class ImageToPdfService : IImageToPdfService
                     _ => throw new NotImplementedException($"Unknown PDF Page Size '{options.Size}'"),
                 };
 
-                docSettings.Size = size;
-
                 foreach (WebApi.BaseModel.Common.v2.File file in options.Files)
                 {
                     PdfPage page = doc.Pages.Add();
@@ -91,8 +88,7 @@ public class ImageToPdfService : IImageToPdfService
                     using SKImage image = SKImage.FromEncodedData(stream);
                     using PdfBitmap img = new(stream);
 
-                    SizeF maxSize = page.Graphics.ClientSize;
-                    float maxWidth = maxSize.Width;
+                    float maxWidth = page.Graphics.ClientSize.Width;
                     float maxHeight = page.Graphics.ClientSize.Height;
 
                     float imageWidth = image.Width;

@@ -30,7 +30,6 @@ public class PdfAddImageService : IPdfAddImageService
     {
         return await Task.Run(() =>
         {
-            using MemoryStream sourceStream = new(imageFile);
             using PdfBitmap image = new(GetImageStream(imageFile, size, rotationAngle, out SizeF newSize));
             using var memStm = new MemoryStream();
             try
@@ -43,7 +42,7 @@ public class PdfAddImageService : IPdfAddImageService
                         throw new IndexOutOfRangeException("PageNumber must always be from 1 to Total Page");
                     }
 
-                    PdfLoadedPage page = loadedDocument.Pages[Convert.ToInt32(pageNumber - 1)] as PdfLoadedPage;
+                    PdfPageBase page = loadedDocument.Pages[pageNumber - 1];
                     float width = page.Graphics.ClientSize.Width;
                     float height = page.Graphics.ClientSize.Height;
 

@@ -39,7 +39,6 @@ public class JobOptions
     private static int GetLastPDFPage(byte[] fileBytes)
     {
         using var pdfDocument = new PdfLoadedDocument(fileBytes);
-        var pageCount = pdfDocument.Pages.Count;
-        return pageCount;
+        return pdfDocument.Pages.Count;
     }
 }
