@@ -51,7 +51,7 @@ public class PdfMergeService : IPdfMergeService
         _Logger = logger;
     }
 
-    ///<inheritdoc/>>
+    ///<inheritdoc/>
     public async Task<byte[]> MergePdfAsync(IMergeRequest mergeRequest)
     {
         return await Task.Run(() =>

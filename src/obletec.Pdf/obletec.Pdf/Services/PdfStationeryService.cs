@@ -50,7 +50,7 @@ public class PdfStationeryService : IPdfStationeryService
     }
 
 
-    ///<inheritdoc/>>
+    ///<inheritdoc/>
     public async Task<byte[]> StationeryAsync(IStationeryRequest request)
     {
         return await Task.Run(() =>

@@ -611,21 +611,21 @@ public class PdfZugferdService : IPdfZugferdService
         javax.xml.transform.sax.SAXSource source = new javax.xml.transform.sax.SAXSource(
             xmlReader, new org.xml.sax.InputSource(new java.io.StringReader(xml)));
 
-        var XsltCompiler = new Processor(false).newXsltCompiler();
+        var xsltCompiler = new Processor(false).newXsltCompiler();
 
         if (parameters != null)
         {
             foreach (KeyValuePair<string, string> parameter in parameters)
             {
-                XsltCompiler.setParameter(new QName(parameter.Key), new XdmAtomicValue(parameter.Value));
+                xsltCompiler.setParameter(new QName(parameter.Key), new XdmAtomicValue(parameter.Value));
             }
         }
 
 
-        var XsltTransformer = XsltCompiler.compile(xslt).load30();
+        var xsltTransformer = xsltCompiler.compile(xslt).load30();
 
         XdmDestination writerDestination = new XdmDestination();
-        XsltTransformer.transform(source, writerDestination);
+        xsltTransformer.transform(source, writerDestination);
 
         return writerDestination.getXdmNode().ToString();
     }
