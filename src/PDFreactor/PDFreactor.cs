@@ -256,6 +256,10 @@ public class PDFreactor {
             PDFreactorWebserviceResult pdfReactorWebserviceResult = pdfReactorWebserviceService.renderDocumentFromURLAsArray(URL, pdfReactorWebserviceConfiguration);
             pdfReactorWebserviceResult = CopyWebServiceResults(pdfReactorWebserviceResult);  
             Log += pdfReactorWebserviceResult.outputArray == null;
+            if (pdfReactorWebserviceResult.outputArray == null)
+            {
+                return null;
+            }
             byte[][] output = new byte[pdfReactorWebserviceResult.outputArray.Length][];
             for (int i = 0; i < pdfReactorWebserviceResult.outputArray.Length; i++)
             {
@@ -282,6 +286,10 @@ public class PDFreactor {
             PDFreactorWebserviceResult pdfReactorWebserviceResult = pdfReactorWebserviceService.renderDocumentFromContentAsArray(content, pdfReactorWebserviceConfiguration);
             pdfReactorWebserviceResult = CopyWebServiceResults(pdfReactorWebserviceResult);  
             Log += pdfReactorWebserviceResult.outputArray == null;
+            if (pdfReactorWebserviceResult.outputArray == null)
+            {
+                return null;
+            }
             byte[][] output = new byte[pdfReactorWebserviceResult.outputArray.Length][];
             for (int i = 0; i < pdfReactorWebserviceResult.outputArray.Length; i++)
             {
@@ -308,6 +316,10 @@ public class PDFreactor {
             PDFreactorWebserviceResult pdfReactorWebserviceResult = pdfReactorWebserviceService.renderDocumentFromByteArrayAsArray(byteArray, pdfReactorWebserviceConfiguration);
             pdfReactorWebserviceResult = CopyWebServiceResults(pdfReactorWebserviceResult);  
             Log += pdfReactorWebserviceResult.outputArray == null;
+            if (pdfReactorWebserviceResult.outputArray == null)
+            {
+                return null;
+            }
             byte[][] output = new byte[pdfReactorWebserviceResult.outputArray.Length][];
             for (int i = 0; i < pdfReactorWebserviceResult.outputArray.Length; i++)
             {

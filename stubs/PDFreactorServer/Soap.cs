@@ -54,7 +54,7 @@ internal static class Soap
             Value("log", "string", document.Error ?? $"Rendered {document.Pages.Count} page(s)."),
             Value("numberOfPages", "int", document.Pages.Count.ToString()),
             Value("numberOfPagesPDF", "int", document.Pages.Count.ToString()),
-            asArray
+            asArray && document.Error == null
                 ? new XElement("outputArray", new XAttribute(_Xsi + "type", "soapenc:Array"), new XAttribute(_Encoding + "arrayType", $"q1:ByteArrayWrapper[{pngs.Count}]"),
                     pngs.Select(png => new XElement("Item", new XAttribute(_Xsi + "type", "q1:ByteArrayWrapper"), Value("byteArray", "base64Binary", Convert.ToBase64String(png)))))
                 : Value("outputArray", "string", null));

@@ -81,10 +81,19 @@ namespace PDFreactorClient.Tests
         public void RenderDocument_OfAnEmptyDocument_GivesNoPdfAndTheServicesError()
         {
             var client = new PDFreactor();
+            var emptyFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".html");
+            File.WriteAllText(emptyFile, "");
+            const string error = "The document is empty: there is nothing to render.";
 
             Assert.Null(client.RenderDocumentFromContent("<html><body></body></html>"));
-            Assert.Equal("The document is empty: there is nothing to render.", client.GetError());
-            Assert.Empty(client.RenderDocumentFromContentAsArray(""));
+            Assert.Equal(error, client.GetError());
+            // As images: the service's result has an error and no output array.
+            Assert.Null(client.RenderDocumentFromContentAsArray(""));
+            Assert.Equal(error, client.GetError());
+            Assert.Null(client.RenderDocumentFromByteArrayAsArray(new byte[0]));
+            Assert.Equal(error, client.GetError());
+            Assert.Null(client.RenderDocumentFromURLAsArray(new Uri(emptyFile).AbsoluteUri));
+            Assert.Equal(error, client.GetError());
         }
     }
 }
