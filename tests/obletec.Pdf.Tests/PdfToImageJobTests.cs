@@ -56,5 +56,7 @@ public class PdfToImageJobTests
 
         var only = Assert.Single(result.Files);
         Assert.Equal((int)(420 * 50 / 72), SKBitmap.Decode(only.Data).Width);
+        // The handler the conversion hooks to PdfiumViewer's static Resolve event is unhooked when it is done.
+        Assert.Null(typeof(PdfiumViewer.PdfiumResolver).GetField("Resolve", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.GetValue(null));
     }
 }

@@ -168,6 +168,11 @@ public class ZugferdJobTests
         var extracted = await TestFiles.Service<IPdfZugferdService>().ExtractAttachmentsAsync(new ExtractRequest(pdf));
 
         Assert.Equal(["first", "second"], extracted.OrderBy(e => e.Key).Select(e => Encoding.UTF8.GetString(e.Value)));
+
+        // Two attachments under one name: both come back, the second under a name of its own.
+        request = request with { DocumentSettings = new DocumentSettings { Attachments = [attachments[0], attachments[0] with { Data = "again"u8.ToArray() }] } };
+        extracted = await TestFiles.Service<IPdfZugferdService>().ExtractAttachmentsAsync(new ExtractRequest(await TestFiles.Service<IPdfMergeService>().MergePdfAsync(request)));
+        Assert.Equal(["again", "first"], extracted.Values.Select(v => Encoding.UTF8.GetString(v)).Order());
     }
 
     [Fact]
@@ -179,6 +184,11 @@ public class ZugferdJobTests
         Assert.Equal(Invoice(), await service.ExtractInvoiceAsync(new ExtractRequest(invoice)));
         Assert.Equal(Invoice(_WrongTotal), await service.ExtractInvoiceAsync(new ExtractRequest(Invoice(_WrongTotal))));
         Assert.Null(await service.ExtractInvoiceAsync(new ExtractRequest(TestFiles.Pdf("P1"))));
+
+        // The invoice among other attachments, not the first of them.
+        var attachments = new[] { new Attachment("a.txt", "first"u8.ToArray(), "First", default), new Attachment("factur-x.xml", Invoice(), "Invoice", default, "text/xml") };
+        var request = new MergeRequest([new FileMergeOption(TestFiles.Pdf("P1"))]) { DocumentSettings = new DocumentSettings { Attachments = attachments } };
+        Assert.Equal(Invoice(), await service.ExtractInvoiceAsync(new ExtractRequest(await TestFiles.Service<IPdfMergeService>().MergePdfAsync(request))));
     }
 
     [Fact]
@@ -196,6 +206,7 @@ public class ZugferdJobTests
         Assert.Equal((Severity.Error, true), (broken.Severity, broken.Message.StartsWith("[BR-CO-15]")));
 
         await Assert.ThrowsAsync<ArgumentException>(() => service.ValidateAsync(new ExtractRequest(TestFiles.Pdf("no invoice"))));
+        await Assert.ThrowsAsync<ArgumentException>(() => service.ValidateAsync(new ExtractRequest("%PD"u8.ToArray())));
     }
 
     [Fact]

@@ -59,7 +59,7 @@ internal static class ImageHelper
             newHeight = height;
         }
         newSize = new SizeF(newWidth, newHeight);
-        var destImage = new SKBitmap(newWidth, newHeight);
+        using var destImage = new SKBitmap(newWidth, newHeight);
         using (var sourceImage = SKImage.FromBitmap(image))
         using (var canvas = new SKCanvas(destImage))
         {

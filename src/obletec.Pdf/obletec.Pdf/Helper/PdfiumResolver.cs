@@ -10,7 +10,7 @@ internal static class PdfiumResolver
     {
         if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("WEBSITE_INSTANCE_ID")))
         {
-            if(Environment.Is64BitOperatingSystem)
+            if(Environment.Is64BitProcess)
             {
                 e.PdfiumFileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), 
                     "runtimes", "win-x64", "native", "pdfium.dll");
@@ -23,7 +23,7 @@ internal static class PdfiumResolver
         }
         else
         {
-            if(Environment.Is64BitOperatingSystem)
+            if(Environment.Is64BitProcess)
             {
                 e.PdfiumFileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "x64", "pdfium.dll");
             }

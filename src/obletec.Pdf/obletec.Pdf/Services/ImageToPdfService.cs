@@ -43,7 +43,7 @@ public class ImageToPdfService : IImageToPdfService
             {
                 if (options is null) { throw new ArgumentNullException(nameof(PDFtoImageJobOptions)); }
 
-                PdfDocument doc = new();
+                using PdfDocument doc = new();
                 doc.PageSettings.Size = options.Size switch
                 {
                     PDFPageSize.Letter => PdfPageSize.Letter,

@@ -92,6 +92,10 @@ public class PdfToImageService : IPdfToImageService
                 _Logger.LogError(e, "Error converting PDF to Image");
                 throw;
             }
+            finally
+            {
+                PdfiumViewer.PdfiumResolver.Resolve -= obletec.Pdf.Helper.PdfiumResolver.ResolvePdfiumDll;
+            }
         }).ConfigureAwait(false);
     }
 }

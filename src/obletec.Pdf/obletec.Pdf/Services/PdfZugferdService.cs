@@ -457,7 +457,13 @@ public class PdfZugferdService : IPdfZugferdService
             {
                 foreach (PdfAttachment attachment in document.Attachments)
                 {
-                    attachments.Add(attachment.FileName, attachment.Data);
+                    string fileName = attachment.FileName;
+                    for (int copy = 2; attachments.ContainsKey(fileName); copy++)
+                    {
+                        fileName = $"{Path.GetFileNameWithoutExtension(attachment.FileName)} ({copy}){Path.GetExtension(attachment.FileName)}";
+                    }
+
+                    attachments.Add(fileName, attachment.Data);
                 }
             }
 
@@ -473,7 +479,7 @@ public class PdfZugferdService : IPdfZugferdService
             {
                 using (MemoryStream ms = new MemoryStream())
                 {
-                    PdfDocument outputDocument = new PdfDocument();
+                    using PdfDocument outputDocument = new PdfDocument();
 
                     foreach (PdfPageBase page in inputDocument.Pages)
                     {
@@ -496,7 +502,7 @@ public class PdfZugferdService : IPdfZugferdService
     {
         return await Task.Run(() =>
         {
-            string file = Encoding.UTF8.GetString(request.BasePdf.AsSpan(0, 5));
+            string file = Encoding.UTF8.GetString(request.BasePdf.AsSpan(0, Math.Min(5, request.BasePdf.Length)));
             if (file.StartsWith("<?xml"))
             {
                 return request.BasePdf!;
@@ -509,7 +515,9 @@ public class PdfZugferdService : IPdfZugferdService
                     return null;
                 }
 
-                foreach (PdfAttachment attachment in document.Attachments)
+                // The attachment under a ZUGFeRD / Factur-X invoice name first, else the first attachment.
+                foreach (PdfAttachment attachment in document.Attachments.OrderBy(a => Enum.GetValues<Version>()
+                             .Any(v => string.Equals(GetAttachmentSettings(v).Filename, a.FileName, StringComparison.OrdinalIgnoreCase)) ? 0 : 1))
                 {
                     return attachment.Data;
                 }
@@ -533,7 +541,7 @@ public class PdfZugferdService : IPdfZugferdService
             byte[] invoice = null;
 
 
-            string file = Encoding.UTF8.GetString(request.BasePdf.AsSpan(0, 5));
+            string file = Encoding.UTF8.GetString(request.BasePdf.AsSpan(0, Math.Min(5, request.BasePdf.Length)));
 
             if (file.StartsWith("%PDF-"))
             {
